@@ -178,7 +178,7 @@ public class StageControllerScript : MonoBehaviour {
                         if (Spawns.name.Contains("Spawn")) {
                             TheInsantiate = Instantiate(theOpposingPlayer, Spawns.transform.position, Quaternion.identity) as GameObject;
                             spawnedNumber = spawnedNumber + 1;
-                            theOpposingPlayer.GetComponent<enemyMovController>().numberPlayer = Spawns.name.Remove(0, 22);
+                            TheInsantiate.GetComponent<enemyMovController>().numberPlayer = Spawns.name.Remove(0, 22);
                             TheInsantiate.transform.parent = EnemyParent.transform;
                         }
                     }
@@ -195,7 +195,7 @@ public class StageControllerScript : MonoBehaviour {
                                 Instantiate(theOpposingPlayer, Spawns.transform.position, Quaternion.identity) as
                                     GameObject;
                             spawnedNumber = spawnedNumber + 1;
-                            theOpposingPlayer.GetComponent<enemyMovController>().numberPlayer =
+                            TheInsantiate.GetComponent<enemyMovController>().numberPlayer =
                                 Spawns.name.Remove(0, 22);
                             TheInsantiate.transform.parent = EnemyParent.transform;
                         }
@@ -213,7 +213,7 @@ public class StageControllerScript : MonoBehaviour {
                                 Instantiate(theOpposingPlayer, Spawns.transform.position, Quaternion.identity) as
                                     GameObject;
                             spawnedNumber = spawnedNumber + 1;
-                            theOpposingPlayer.GetComponent<enemyMovController>().numberPlayer =
+                            TheInsantiate.GetComponent<enemyMovController>().numberPlayer =
                                 Spawns.name.Remove(0, 22);
                             TheInsantiate.transform.parent = EnemyParent.transform;
                         }
@@ -232,7 +232,7 @@ public class StageControllerScript : MonoBehaviour {
                                 Instantiate(theOpposingPlayer, Spawns.transform.position, Quaternion.identity) as
                                     GameObject;
                             spawnedNumber = spawnedNumber + 1;
-                            theOpposingPlayer.GetComponent<enemyMovController>().numberPlayer =
+                            TheInsantiate.GetComponent<enemyMovController>().numberPlayer =
                                 Spawns.name.Remove(0, 22);
                             TheInsantiate.transform.parent = EnemyParent.transform;
                         }
@@ -251,7 +251,7 @@ public class StageControllerScript : MonoBehaviour {
                                 Instantiate(theOpposingPlayer, Spawns.transform.position, Quaternion.identity) as
                                     GameObject;
                             spawnedNumber = spawnedNumber + 1;
-                            theOpposingPlayer.GetComponent<enemyMovController>().numberPlayer =
+                            TheInsantiate.GetComponent<enemyMovController>().numberPlayer =
                                 Spawns.name.Remove(0, 22);
                             TheInsantiate.transform.parent = EnemyParent.transform;
                         }
@@ -278,7 +278,7 @@ public class StageControllerScript : MonoBehaviour {
                                 Instantiate(theOpposingPlayer, Spawns.transform.position, Quaternion.identity) as
                                     GameObject;
                             spawnedNumber = spawnedNumber + 1;
-                            theOpposingPlayer.GetComponent<enemyMovController>().numberPlayer =
+                            TheInsantiate.GetComponent<enemyMovController>().numberPlayer =
                                 Spawns.name.Remove(0, 22);
                             TheInsantiate.transform.parent = EnemyParent.transform;
                         }
@@ -296,7 +296,7 @@ public class StageControllerScript : MonoBehaviour {
                                 Instantiate(theOpposingPlayer, Spawns.transform.position, Quaternion.identity) as
                                     GameObject;
                             spawnedNumber = spawnedNumber + 1;
-                            theOpposingPlayer.GetComponent<enemyMovController>().numberPlayer =
+                            TheInsantiate.GetComponent<enemyMovController>().numberPlayer =
                                 Spawns.name.Remove(0, 22);
                             TheInsantiate.transform.parent = EnemyParent.transform;
                         }
@@ -314,7 +314,7 @@ public class StageControllerScript : MonoBehaviour {
                                 Instantiate(theOpposingPlayer, Spawns.transform.position, Quaternion.identity) as
                                     GameObject;
                             spawnedNumber = spawnedNumber + 1;
-                            theOpposingPlayer.GetComponent<enemyMovController>().numberPlayer =
+                            TheInsantiate.GetComponent<enemyMovController>().numberPlayer =
                                 Spawns.name.Remove(0, 22);
                             TheInsantiate.transform.parent = EnemyParent.transform;
                         }
@@ -333,7 +333,7 @@ public class StageControllerScript : MonoBehaviour {
                                 Instantiate(theOpposingPlayer, Spawns.transform.position, Quaternion.identity) as
                                     GameObject;
                             spawnedNumber = spawnedNumber + 1;
-                            theOpposingPlayer.GetComponent<enemyMovController>().numberPlayer =
+                            TheInsantiate.GetComponent<enemyMovController>().numberPlayer =
                                 Spawns.name.Remove(0, 22);
                             TheInsantiate.transform.parent = EnemyParent.transform;
                         }
@@ -353,7 +353,7 @@ public class StageControllerScript : MonoBehaviour {
                                 Instantiate(theOpposingPlayer, Spawns.transform.position, Quaternion.identity) as
                                     GameObject;
                             spawnedNumber = spawnedNumber + 1;
-                            theOpposingPlayer.GetComponent<enemyMovController>().numberPlayer =
+                            TheInsantiate.GetComponent<enemyMovController>().numberPlayer =
                                 Spawns.name.Remove(0, 22);
                             TheInsantiate.transform.parent = EnemyParent.transform;
                         }
@@ -380,7 +380,7 @@ public class StageControllerScript : MonoBehaviour {
                                 Instantiate(theOpposingPlayer, Spawns.transform.position, Quaternion.identity) as
                                     GameObject;
                             spawnedNumber = spawnedNumber + 1;
-                            theOpposingPlayer.GetComponent<enemyMovController>().numberPlayer =
+                            TheInsantiate.GetComponent<enemyMovController>().numberPlayer =
                                 Spawns.name.Remove(0, 22);
                             TheInsantiate.transform.parent = EnemyParent.transform;
                         }
@@ -398,7 +398,7 @@ public class StageControllerScript : MonoBehaviour {
                                 Instantiate(theOpposingPlayer, Spawns.transform.position, Quaternion.identity) as
                                     GameObject;
                             spawnedNumber = spawnedNumber + 1;
-                            theOpposingPlayer.GetComponent<enemyMovController>().numberPlayer =
+                            TheInsantiate.GetComponent<enemyMovController>().numberPlayer =
                                 Spawns.name.Remove(0, 22);
                             TheInsantiate.transform.parent = EnemyParent.transform;
                         }
@@ -416,7 +416,7 @@ public class StageControllerScript : MonoBehaviour {
                                 Instantiate(theOpposingPlayer, Spawns.transform.position, Quaternion.identity) as
                                     GameObject;
                             spawnedNumber = spawnedNumber + 1;
-                            theOpposingPlayer.GetComponent<enemyMovController>().numberPlayer =
+                            TheInsantiate.GetComponent<enemyMovController>().numberPlayer =
                                 Spawns.name.Remove(0, 22);
                             TheInsantiate.transform.parent = EnemyParent.transform;
                         }
@@ -435,7 +435,7 @@ public class StageControllerScript : MonoBehaviour {
                                 Instantiate(theOpposingPlayer, Spawns.transform.position, Quaternion.identity) as
                                     GameObject;
                             spawnedNumber = spawnedNumber + 1;
-                            theOpposingPlayer.GetComponent<enemyMovController>().numberPlayer =
+                            TheInsantiate.GetComponent<enemyMovController>().numberPlayer =
                                 Spawns.name.Remove(0, 22);
                             TheInsantiate.transform.parent = EnemyParent.transform;
                         }
@@ -454,7 +454,7 @@ public class StageControllerScript : MonoBehaviour {
                                 Instantiate(theOpposingPlayer, Spawns.transform.position, Quaternion.identity) as
                                     GameObject;
                             spawnedNumber = spawnedNumber + 1;
-                            theOpposingPlayer.GetComponent<enemyMovController>().numberPlayer =
+                            TheInsantiate.GetComponent<enemyMovController>().numberPlayer =
                                 Spawns.name.Remove(0, 22);
                             TheInsantiate.transform.parent = EnemyParent.transform;
                         }
@@ -481,7 +481,7 @@ public class StageControllerScript : MonoBehaviour {
                                 Instantiate(theHomeTeamPlayer, Spawns.transform.position, Quaternion.identity) as
                                     GameObject;
                             spawnedNumber = spawnedNumber + 1;
-                            theHomeTeamPlayer.GetComponent<OwnTeamMovController>().numberPlayer =
+                            TheInsantiate.GetComponent<OwnTeamMovController>().numberPlayer =
                                 Spawns.name.Remove(0, 24);
                             TheInsantiate.transform.parent = OwnParent.transform;
                         }
@@ -499,7 +499,7 @@ public class StageControllerScript : MonoBehaviour {
                                 Instantiate(theHomeTeamPlayer, Spawns.transform.position, Quaternion.identity) as
                                     GameObject;
                             spawnedNumber = spawnedNumber + 1;
-                            theHomeTeamPlayer.GetComponent<OwnTeamMovController>().numberPlayer =
+                            TheInsantiate.GetComponent<OwnTeamMovController>().numberPlayer =
                                 Spawns.name.Remove(0, 24);
                             TheInsantiate.transform.parent = OwnParent.transform;
                         }
@@ -517,7 +517,7 @@ public class StageControllerScript : MonoBehaviour {
                                 Instantiate(theHomeTeamPlayer, Spawns.transform.position, Quaternion.identity) as
                                     GameObject;
                             spawnedNumber = spawnedNumber + 1;
-                            theHomeTeamPlayer.GetComponent<OwnTeamMovController>().numberPlayer =
+                            TheInsantiate.GetComponent<OwnTeamMovController>().numberPlayer =
                                 Spawns.name.Remove(0, 24);
                             TheInsantiate.transform.parent = OwnParent.transform;
                         }
@@ -536,7 +536,7 @@ public class StageControllerScript : MonoBehaviour {
                                 Instantiate(theHomeTeamPlayer, Spawns.transform.position, Quaternion.identity) as
                                     GameObject;
                             spawnedNumber = spawnedNumber + 1;
-                            theHomeTeamPlayer.GetComponent<OwnTeamMovController>().numberPlayer =
+                            TheInsantiate.GetComponent<OwnTeamMovController>().numberPlayer =
                                 Spawns.name.Remove(0, 24);
                             TheInsantiate.transform.parent = OwnParent.transform;
                         }
@@ -555,7 +555,7 @@ public class StageControllerScript : MonoBehaviour {
                                 Instantiate(theHomeTeamPlayer, Spawns.transform.position, Quaternion.identity) as
                                     GameObject;
                             spawnedNumber = spawnedNumber + 1;
-                            theHomeTeamPlayer.GetComponent<OwnTeamMovController>().numberPlayer =
+                            TheInsantiate.GetComponent<OwnTeamMovController>().numberPlayer =
                                 Spawns.name.Remove(0, 24);
                             TheInsantiate.transform.parent = OwnParent.transform;
                         }
@@ -582,7 +582,7 @@ public class StageControllerScript : MonoBehaviour {
                                 Instantiate(theHomeTeamPlayer, Spawns.transform.position, Quaternion.identity) as
                                     GameObject;
                             spawnedNumber = spawnedNumber + 1;
-                            theHomeTeamPlayer.GetComponent<OwnTeamMovController>().numberPlayer =
+                            TheInsantiate.GetComponent<OwnTeamMovController>().numberPlayer =
                                 Spawns.name.Remove(0, 24);
                             TheInsantiate.transform.parent = OwnParent.transform;
                         }
@@ -600,7 +600,7 @@ public class StageControllerScript : MonoBehaviour {
                                 Instantiate(theHomeTeamPlayer, Spawns.transform.position, Quaternion.identity) as
                                     GameObject;
                             spawnedNumber = spawnedNumber + 1;
-                            theHomeTeamPlayer.GetComponent<OwnTeamMovController>().numberPlayer =
+                            TheInsantiate.GetComponent<OwnTeamMovController>().numberPlayer =
                                 Spawns.name.Remove(0, 24);
                             TheInsantiate.transform.parent = OwnParent.transform;
                         }
@@ -618,7 +618,7 @@ public class StageControllerScript : MonoBehaviour {
                                 Instantiate(theHomeTeamPlayer, Spawns.transform.position, Quaternion.identity) as
                                     GameObject;
                             spawnedNumber = spawnedNumber + 1;
-                            theHomeTeamPlayer.GetComponent<OwnTeamMovController>().numberPlayer =
+                            TheInsantiate.GetComponent<OwnTeamMovController>().numberPlayer =
                                 Spawns.name.Remove(0, 24);
                             TheInsantiate.transform.parent = OwnParent.transform;
                         }
@@ -637,7 +637,7 @@ public class StageControllerScript : MonoBehaviour {
                                 Instantiate(theHomeTeamPlayer, Spawns.transform.position, Quaternion.identity) as
                                     GameObject;
                             spawnedNumber = spawnedNumber + 1;
-                            theHomeTeamPlayer.GetComponent<OwnTeamMovController>().numberPlayer =
+                            TheInsantiate.GetComponent<OwnTeamMovController>().numberPlayer =
                                 Spawns.name.Remove(0, 24);
                             TheInsantiate.transform.parent = OwnParent.transform;
                         }
@@ -656,7 +656,7 @@ public class StageControllerScript : MonoBehaviour {
                                 Instantiate(theHomeTeamPlayer, Spawns.transform.position, Quaternion.identity) as
                                     GameObject;
                             spawnedNumber = spawnedNumber + 1;
-                            theHomeTeamPlayer.GetComponent<OwnTeamMovController>().numberPlayer =
+                            TheInsantiate.GetComponent<OwnTeamMovController>().numberPlayer =
                                 Spawns.name.Remove(0, 24);
                             TheInsantiate.transform.parent = OwnParent.transform;
                         }
@@ -683,7 +683,7 @@ public class StageControllerScript : MonoBehaviour {
                                 Instantiate(theHomeTeamPlayer, Spawns.transform.position, Quaternion.identity) as
                                     GameObject;
                             spawnedNumber = spawnedNumber + 1;
-                            theHomeTeamPlayer.GetComponent<OwnTeamMovController>().numberPlayer =
+                            TheInsantiate.GetComponent<OwnTeamMovController>().numberPlayer =
                                 Spawns.name.Remove(0, 24);
                             TheInsantiate.transform.parent = OwnParent.transform;
                         }
@@ -701,7 +701,7 @@ public class StageControllerScript : MonoBehaviour {
                                 Instantiate(theHomeTeamPlayer, Spawns.transform.position, Quaternion.identity) as
                                     GameObject;
                             spawnedNumber = spawnedNumber + 1;
-                            theHomeTeamPlayer.GetComponent<OwnTeamMovController>().numberPlayer =
+                            TheInsantiate.GetComponent<OwnTeamMovController>().numberPlayer =
                                 Spawns.name.Remove(0, 24);
                             TheInsantiate.transform.parent = OwnParent.transform;
                         }
@@ -719,7 +719,7 @@ public class StageControllerScript : MonoBehaviour {
                                 Instantiate(theHomeTeamPlayer, Spawns.transform.position, Quaternion.identity) as
                                     GameObject;
                             spawnedNumber = spawnedNumber + 1;
-                            theHomeTeamPlayer.GetComponent<OwnTeamMovController>().numberPlayer =
+                            TheInsantiate.GetComponent<OwnTeamMovController>().numberPlayer =
                                 Spawns.name.Remove(0, 24);
                             TheInsantiate.transform.parent = OwnParent.transform;
                         }
@@ -737,7 +737,7 @@ public class StageControllerScript : MonoBehaviour {
                                 Instantiate(theHomeTeamPlayer, Spawns.transform.position, Quaternion.identity) as
                                     GameObject;
                             spawnedNumber = spawnedNumber + 1;
-                            theHomeTeamPlayer.GetComponent<OwnTeamMovController>().numberPlayer =
+                            TheInsantiate.GetComponent<OwnTeamMovController>().numberPlayer =
                                 Spawns.name.Remove(0, 24);
                             TheInsantiate.transform.parent = OwnParent.transform;
                         }
@@ -756,7 +756,7 @@ public class StageControllerScript : MonoBehaviour {
                                 Instantiate(theHomeTeamPlayer, Spawns.transform.position, Quaternion.identity) as
                                     GameObject;
                             spawnedNumber = spawnedNumber + 1;
-                            theHomeTeamPlayer.GetComponent<OwnTeamMovController>().numberPlayer =
+                            TheInsantiate.GetComponent<OwnTeamMovController>().numberPlayer =
                                 Spawns.name.Remove(0, 24);
                             TheInsantiate.transform.parent = OwnParent.transform;
                         }

@@ -602,7 +602,7 @@ public class faceController : MonoBehaviour
             if (EyeCounter == x)
             {
                 part.GetComponent<SpriteRenderer>().enabled = true;
-                foreach (GameObject parte in PlayerEyeExternalStyles)
+                foreach (GameObject parte in EyeExternalStyles)
                 {
                     parte.GetComponent<SpriteRenderer>().enabled = false;
                 }

@@ -154,12 +154,12 @@ public class gameControllerScript : MonoBehaviour {
         theMaster.twinStickEnabled = enabled;
     }
 
-    void onEnable()
+    void OnEnable()
     {
         Load();
     }
 
-    void onDisable()
+    void OnDisable()
     {
         Save();
     }

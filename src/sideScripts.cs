@@ -315,7 +315,7 @@ public class sideScripts : MonoBehaviour {
 	/// the throw spot.
 	/// </summary>
 	public void sidekick1(){		
-		capturedY = this.transform.position.y;
+		capturedY = this.transform.position.z;
 		takeBallFromAll ();
 		fadeIOScreen.theFadeScreen.fadeToBlack();
 		Invoke ("fadeToAttackPosition",1f);
@@ -326,7 +326,7 @@ public class sideScripts : MonoBehaviour {
 		Invoke ("sidekick11",1.0001f);
 	}
 	public void sidekick2(){		
-		capturedY = this.transform.position.y;
+		capturedY = this.transform.position.z;
 		takeBallFromAll ();
 		fadeIOScreen.theFadeScreen.fadeToBlack ();
 		Invoke ("fadeToCamera",1f);
