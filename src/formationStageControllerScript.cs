@@ -33,8 +33,8 @@ public class formationStageControllerScript : MonoBehaviour
     void Start() {
         
         theOwnTeamSpawnPoints = GameObject.FindGameObjectsWithTag("OwnTeamRespawn");
-        refreshRoster();
         updateValues();
+        refreshRoster();
     }
     
     void refreshRoster()
