@@ -78,7 +78,7 @@ public class gameControllerScript : MonoBehaviour {
         {
             Destroy(gameObject);
         }
-        if (SceneManager.GetActiveScene().buildIndex == 0)
+        if (SceneManager.GetActiveScene().buildIndex == 0 && theMaster == this)
         {
             GameObject myBannerAd = new GameObject("myAddGameObject");
             myBannerAd.AddComponent<requestBanner>();
