@@ -57,7 +57,7 @@ namespace UnityEngine
     // Keeps its parameters; nothing is animated.
     public class Animator : Behaviour
     {
-        public readonly SortedDictionary<string, object> parameters = new SortedDictionary<string, object>();
+        public readonly SortedDictionary<string, object> parameters = new SortedDictionary<string, object>(System.StringComparer.Ordinal);
 
         public void SetBool(string name, bool value) { parameters[name] = value; }
 
