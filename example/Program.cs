@@ -86,7 +86,7 @@ public static class Program
                      .Where(go => go.name == nameOrTag || go.tag == nameOrTag))
         {
             Engine.Out.WriteLine(go.name + " [" + go.tag + "] active=" + go.activeInHierarchy + " position=" + go.transform.position);
-            foreach (Component component in go.GetComponents<Component>().Where(c => !(c is Transform)))
+            foreach (Component component in go.GetComponents<Component>())
             {
                 for (Type type = component.GetType(); type != typeof(Component); type = type.BaseType)
                 {

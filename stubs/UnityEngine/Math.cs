@@ -119,7 +119,7 @@ namespace UnityEngine
 
         private static float Degrees(double radians)
         {
-            double degrees = radians * 180 / Math.PI % 360;
+            double degrees = radians * 180 / Math.PI % 360 + 0.0;
             return (float)(degrees < 0 ? degrees + 360 : degrees);
         }
 
