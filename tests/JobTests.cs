@@ -240,6 +240,7 @@ public class JobTests : GameTest
         Assert.Contains("Goal! team 1", Output);
         Assert.Contains("sound: goal", Output);
         Wait(1.1f);
+        Assert.True(Get<Image>("FadeIOImage").color.a > 0);
         Assert.Equal(1, Master.OwnGoal);
         AssertNear(new Vector3(0.5f, 0, 0.5f), Flat(Ball.transform.position));
         Wait(0.1f);

@@ -176,6 +176,15 @@ public class RuleTests : GameTest
     }
 
     [Fact]
+    public void Opponent_ChasesAFreeBallNearby()
+    {
+        KickOff();
+        enemyMovController chaser = Enemies[0].GetComponent<enemyMovController>();
+        PlaceBall(chaser.transform.position.x, chaser.transform.position.z + 6);
+        Assert.True(WaitUntil(() => chaser.isBallAttached, 2));
+    }
+
+    [Fact]
     public void Keeper_CatchesAFreeBallNearItsGoal()
     {
         KickOff();
