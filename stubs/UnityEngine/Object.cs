@@ -78,8 +78,6 @@ namespace UnityEngine
             if (!isAsset) Engine.world.Add(this);
         }
 
-        public GameObject() : this("New Game Object") { }
-
         public Transform transform { get { return ownTransform; } }
 
         public GameObject gameObject { get { return this; } }

@@ -41,7 +41,7 @@ namespace UnityEngine
 
     public static class Physics
     {
-        public const float Gravity = -9.81f;
+        private const float Gravity = -9.81f;
 
         internal static readonly HashSet<(SphereCollider, SphereCollider)> contacts = new HashSet<(SphereCollider, SphereCollider)>();
 
