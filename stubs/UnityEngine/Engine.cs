@@ -85,7 +85,7 @@ namespace UnityEngine
         // The engine quits: every running script gets OnDisable.
         public static void Quit()
         {
-            foreach (MonoBehaviour b in ActiveObjects().SelectMany(go => go.components.OfType<MonoBehaviour>()).ToList())
+            foreach (MonoBehaviour b in Object.FindObjectsOfType<MonoBehaviour>())
                 if (b.awoken && b.enabled) Send(b, "OnDisable");
         }
 
@@ -96,8 +96,7 @@ namespace UnityEngine
 
         private static List<MonoBehaviour> Running()
         {
-            return ActiveObjects().SelectMany(go => go.components.OfType<MonoBehaviour>())
-                .Where(b => b.started && b.enabled).ToList();
+            return Object.FindObjectsOfType<MonoBehaviour>().Where(b => b.started && b.enabled).ToList();
         }
 
         private static void RunStarts()
@@ -106,7 +105,7 @@ namespace UnityEngine
             while (any)
             {
                 any = false;
-                foreach (MonoBehaviour b in ActiveObjects().SelectMany(go => go.components.OfType<MonoBehaviour>()).ToList())
+                foreach (MonoBehaviour b in Object.FindObjectsOfType<MonoBehaviour>())
                 {
                     if (b.awoken && !b.started && b.enabled && !b.IsGone && b.gameObject.activeInHierarchy)
                     {

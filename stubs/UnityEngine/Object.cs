@@ -152,7 +152,7 @@ namespace UnityEngine
         public void SendMessage(string methodName, object value = null)
         {
             bool received = false;
-            foreach (MonoBehaviour b in components.OfType<MonoBehaviour>().ToList())
+            foreach (MonoBehaviour b in GetComponents<MonoBehaviour>())
                 received |= Engine.Send(b, methodName, value, true);
             if (!received) Debug.Log("SendMessage " + methodName + " has no receiver!");
         }

@@ -47,7 +47,7 @@ namespace UnityEngine
 
         private static List<SphereCollider> Colliders()
         {
-            return Engine.ActiveObjects().SelectMany(go => go.components.OfType<SphereCollider>()).ToList();
+            return Object.FindObjectsOfType<SphereCollider>().ToList();
         }
 
         // The nearest collider on the ray within the distance, skipping one that the ray starts inside.
@@ -77,7 +77,7 @@ namespace UnityEngine
 
         internal static void Simulate(float dt)
         {
-            foreach (Rigidbody body in Engine.ActiveObjects().SelectMany(go => go.components.OfType<Rigidbody>()).ToList())
+            foreach (Rigidbody body in Object.FindObjectsOfType<Rigidbody>())
             {
                 Vector3 v = body.velocity + body.force / body.mass * dt;
                 body.force = Vector3.zero;
@@ -119,9 +119,9 @@ namespace UnityEngine
 
         private static void Touch(SphereCollider a, SphereCollider b, string message)
         {
-            foreach (MonoBehaviour script in a.gameObject.components.OfType<MonoBehaviour>().ToList())
+            foreach (MonoBehaviour script in a.gameObject.GetComponents<MonoBehaviour>())
                 Engine.Send(script, message, new Collision { gameObject = b.gameObject });
-            foreach (MonoBehaviour script in b.gameObject.components.OfType<MonoBehaviour>().ToList())
+            foreach (MonoBehaviour script in b.gameObject.GetComponents<MonoBehaviour>())
                 Engine.Send(script, message, new Collision { gameObject = a.gameObject });
         }
     }
