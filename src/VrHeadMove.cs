@@ -30,6 +30,7 @@ public class VrHeadMove : MonoBehaviour {
     //Avoid multiples executions while consuming and giving back stamina
     bool onceRun = true;
     bool onceRecover = true;
+    bool defeatOnce = true;
 
     // Initialize players skills
     public int Attack = 10, Defense = 6;
@@ -98,6 +99,12 @@ public class VrHeadMove : MonoBehaviour {
         } else
         {
             runningMultiplier = 1.0F;
+        }
+
+        if (defeated && defeatOnce)
+        {
+            defeatOnce = false;
+            Invoke("notDefeated", timeDefeated);
         }
 
         if (percentageRun < 100 && onceRecover) {
@@ -212,6 +219,11 @@ public class VrHeadMove : MonoBehaviour {
     void hideFaces()
     {
         GameObject.Find("StageController").GetComponent<faceController>().toggleFacesOnOff(false, false, false);
+    }
+    void notDefeated()
+    {
+        defeated = false;
+        defeatOnce = true;
     }
     void consumeStamina()
     {
