@@ -76,10 +76,12 @@ public class sideScripts : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// A last toucher whose name contains "Own" or "Cardboard" (the VR player's object) counts
-		// as the player's team. This decides goal kick versus corner and who takes a throw.
+		// as the player's team. This decides goal kick versus corner and who takes a throw. While
+		// the ball itself is the last toucher (after takeBallFromAll), the toucher before the
+		// stoppage still decides.
 		if(theBall.GetComponent<BallAttatchmentScript>().lastToTouch.name.Contains("Own")||theBall.GetComponent<BallAttatchmentScript>().lastToTouch.name.Contains("Cardboard")){
 			myTeamLastTouched=true;
-		}else{
+		}else if(theBall.GetComponent<BallAttatchmentScript>().lastToTouch!=this.gameObject){
 			myTeamLastTouched=false;
 		}
 
@@ -221,8 +223,8 @@ public class sideScripts : MonoBehaviour {
 
 	/// <summary>
 	/// Clears possession and sets defeated on every player and on the VR player, and stops both the
-	/// VR player and the ball. lastToTouch becomes the ball itself, so the next team check tests
-	/// this object's name.
+	/// VR player and the ball. lastToTouch becomes the ball itself, which leaves the team check as
+	/// it was.
 	/// </summary>
 	public void takeBallFromAll(){
 		foreach (GameObject thePlayer in myPlayers)
