@@ -695,7 +695,7 @@ public class StageControllerScript : MonoBehaviour {
             }
             else if (OwnAttackPlayers == 2) {
                 foreach (GameObject Spawns in theOwnTeamSpawnPoints) {
-                    if (Spawns.name.Contains("12")) {
+                    if (Spawns.name.Contains("12") || Spawns.name.Contains("13")) {
                         if (Spawns.name.Contains("Spawn")) {
                             TheInsantiate =
                                 Instantiate(theHomeTeamPlayer, Spawns.transform.position, Quaternion.identity) as
@@ -731,7 +731,8 @@ public class StageControllerScript : MonoBehaviour {
             }
             else if (OwnAttackPlayers == 4) {
                 foreach (GameObject Spawns in theOwnTeamSpawnPoints) {
-                    if (Spawns.name.Contains("11") || Spawns.name.Contains("12") || Spawns.name.Contains("15")) {
+                    if (Spawns.name.Contains("11") || Spawns.name.Contains("12") || Spawns.name.Contains("13") ||
+                        Spawns.name.Contains("15")) {
                         if (Spawns.name.Contains("Spawn")) {
                             TheInsantiate =
                                 Instantiate(theHomeTeamPlayer, Spawns.transform.position, Quaternion.identity) as
