@@ -106,8 +106,12 @@ public class LoadingLogoScript : MonoBehaviour
         }
 
         float scalingHUD = 0.1f;
-        GameObject objectScr = Instantiate(OwnLogo, new Vector3(-1.4f, 1.5f, 2f), Quaternion.identity) as GameObject;
-        objectScr.transform.localScale = new Vector3(scalingHUD, scalingHUD, scalingHUD);
+        GameObject objectScr;
+        if (OwnLogo != null)
+        {
+            objectScr = Instantiate(OwnLogo, new Vector3(-1.4f, 1.5f, 2f), Quaternion.identity) as GameObject;
+            objectScr.transform.localScale = new Vector3(scalingHUD, scalingHUD, scalingHUD);
+        }
 
         objectScr = Instantiate(OwnExt, new Vector3(-1.4f, 1.5f, 2f), Quaternion.identity) as GameObject;
         objectScr.transform.localScale = new Vector3(scalingHUD, scalingHUD, scalingHUD);

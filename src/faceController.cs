@@ -521,7 +521,8 @@ public class faceController : MonoBehaviour
             x++;
         }
 
-        Instantiate(OwnLogo, new Vector3(0.0f, 9.0f, 51f), Quaternion.Euler(0, 180, 0));
+        if (OwnLogo != null)
+            Instantiate(OwnLogo, new Vector3(0.0f, 9.0f, 51f), Quaternion.Euler(0, 180, 0));
         Instantiate(OwnExt, new Vector3(0.0f, 9.0f, 51f), Quaternion.Euler(0, 180, 0));
         Instantiate(enemyLogo, new Vector3(0.0f, 9.0f, -51f), Quaternion.Euler(0, 0, 0));
         Instantiate(enemyExt, new Vector3(0.0f, 9.0f, -51f), Quaternion.Euler(0, 0, 0));
