@@ -3,7 +3,7 @@
  * and shows them on the SliderShot and SliderRun sliders. The shot bar is shrunk out of sight
  * while attack is under 2. The code also rescans every TeamPlayer object and lights the pass
  * button when a teammate holds the ball or reports possession while the player does not. The
- * slider lookups and the pass button are touched only when VR is off.
+ * sliders and the pass button are touched only when VR is off.
  */
 using UnityEngine;
 using UnityEngine.UI;
@@ -47,13 +47,15 @@ public class runBarScript : MonoBehaviour {
 
 		// Example: attack 1.5 shrinks the bar to 0.1 by 0.1, which hides it; attack 2 or more
 		// restores it to 100 by 30.
-		if (percentageAttack < 2f) {
-			myBarBackground.sizeDelta = new Vector2 (0.1f, 0.1f);
-		} else {
-			myBarBackground.sizeDelta = new Vector2 (100, 30);
+		if (!gameControllerScript.theMaster.vrEnabled) {
+			if (percentageAttack < 2f) {
+				myBarBackground.sizeDelta = new Vector2 (0.1f, 0.1f);
+			} else {
+				myBarBackground.sizeDelta = new Vector2 (100, 30);
+			}
+			myBarAttack.value=percentageAttack;
+			myBarRun.value = percentageRun;
 		}
-		myBarAttack.value=percentageAttack;
-		myBarRun.value = percentageRun;
 		// The list is fetched again every frame, so teammates added after Start are counted too.
 		myPlayers=GameObject.FindGameObjectsWithTag("TeamPlayer");
 		// Cleared every frame so that possession from an earlier frame does not linger.
