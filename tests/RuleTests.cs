@@ -29,6 +29,27 @@ public class RuleTests : GameTest
     }
 
     [Fact]
+    public void Player_RecoversFromALostTackleAfterTimeDefeatedAndTacklesAgain()
+    {
+        KickOff();
+        enemyMovController holder = Enemies[0].GetComponent<enemyMovController>();
+        PlaceBall(holder.transform.position.x, holder.transform.position.z + 0.7f);
+        Wait(0.06f);
+        VrHeadMove player = Get<VrHeadMove>("CardboardMain");
+        player.Attack = -30;
+        player.transform.position = Ball.transform.position;
+        Engine.Step();
+        Assert.True(player.defeated);
+        Assert.True(holder.isBallAttached);
+        Wait(5.1f);
+        Assert.False(player.defeated);
+        player.Attack = 30;
+        player.transform.position = Ball.transform.position;
+        Engine.Step();
+        Assert.True(player.isBallAttached);
+    }
+
+    [Fact]
     public void AvatarEditor_WrapsAroundBothWays()
     {
         GoTo(1);
@@ -132,6 +153,44 @@ public class RuleTests : GameTest
     }
 
     [Theory]
+    [InlineData("TeamPlayer", "TeamEnemy")]
+    [InlineData("TeamEnemy", "TeamPlayer")]
+    public void ThrowIn_TheTeamThatDidNotPutTheBallOutTakesIt(string lastTouch, string taker)
+    {
+        KickOff();
+        Ball.GetComponent<BallAttatchmentScript>().lastToTouch = GameObject.FindGameObjectsWithTag(lastTouch)[0];
+        PlaceBall(29.5f, -12);
+        Wait(3.1f);
+        Assert.Contains(GameObject.FindGameObjectsWithTag(taker), p => (Flat(p.transform.position) - new Vector3(29, 0, -12)).magnitude < 0.1f);
+    }
+
+    [Theory]
+    [InlineData(4, 3)]
+    [InlineData(2, 3)]
+    public void KickOff_EveryOwnPlayerHasASpotOfItsOwn(int defenders, int midfielders)
+    {
+        Restart("{\"DefNumberIndex\":" + defenders + ",\"MidNumberIndex\":" + midfielders + "}");
+        KickOff();
+        Assert.Equal(9, Own.Length);
+        Assert.Equal(Own.Length, Own.Select(p => p.transform.position).Distinct().Count());
+        Assert.Equal(Own.Length, Own.Select(p => p.GetComponent<OwnTeamMovController>().numberPlayer).Distinct().Count());
+    }
+
+    [Fact]
+    public void NoLogoBadge_TheLoadingScreenAndTheMatchShowTheShapesAlone()
+    {
+        GoTo(3);
+        Run("wait 0.1", "send BadgeEditor ChangeStyles PreviousLogo");
+        GoTo(7);
+        GameObject faces = GameObject.Find("UIFaces");
+        StartMatch();
+        Assert.False(faces.activeSelf);
+        Transform[] shapes = Object.FindObjectsOfType<Transform>().Where(t => t.name.Contains("Exterior") && t.name.EndsWith("(Clone)")).ToArray();
+        Assert.Equal(new[] { 51f, -51f }, shapes.Select(t => t.position.z));
+        NoExceptions();
+    }
+
+    [Theory]
     [InlineData(5, 7, "05:07")]
     [InlineData(5, 30, "05:30")]
     [InlineData(12, 7, "12:07")]
@@ -149,6 +208,7 @@ public class RuleTests : GameTest
     {
         Master.OwnGoal = 1;
         Master.EnemyGoal = 1;
+        Master.newEnemyTeam = false;
         GoTo(9);
         Wait(0.1f);
         Assert.NotNull(GameObject.Find("YouLost"));
@@ -201,6 +261,7 @@ public class RuleTests : GameTest
         TextMesh yell = Get<TextMesh>("commentsOther");
         StartMatch();
         GameObject shooter = Own.Last();
+        shooter.GetComponent<OwnTeamMovController>().Attack = 30;
         shooter.transform.position = new Vector3(0, 0.5f, -33);
         PlaceBall(0, -33.7f);
         Assert.True(WaitUntil(() => yell.text == "Im going for Goal!", 3));
@@ -246,5 +307,6 @@ public class RuleTests : GameTest
         GameObject rig = GameObject.Find("CardboardMain");
         Run("look 180 0", "axis Vertical 1", "wait 1");
         Assert.True(rig.transform.position.z < 3);
+        NoExceptions();
     }
 }
