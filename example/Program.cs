@@ -106,7 +106,10 @@ public static class Program
         if (value == null) return "null";
         if (value is string) return (string)value;
         if (value is IDictionary)
-            return "{" + string.Join(", ", ((IDictionary)value).Cast<DictionaryEntry>().Select(e => e.Key + "=" + Format(e.Value))) + "}";
+        {
+            IDictionary dictionary = (IDictionary)value;
+            return "{" + string.Join(", ", dictionary.Keys.Cast<object>().Select(key => key + "=" + Format(dictionary[key]))) + "}";
+        }
         if (value is IEnumerable) return "[" + string.Join(", ", ((IEnumerable)value).Cast<object>().Select(Format)) + "]";
         if (value is IFormattable) return ((IFormattable)value).ToString(null, CultureInfo.InvariantCulture);
         return value.ToString();
