@@ -294,11 +294,13 @@ namespace UnityEngine
             return copy;
         }
 
-        // Public fields are copied; references to parts of the original point to their copies.
+        // Public fields are copied; references to parts of the original point to their copies. What a
+        // read-only field holds (the Animator's parameters) stays the copy's own.
         private static void CopyFields(Component from, Component to, Dictionary<object, object> copies)
         {
             foreach (FieldInfo field in from.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
             {
+                if (field.IsInitOnly) continue;
                 object value = field.GetValue(from);
                 object copied;
                 if (value != null && copies.TryGetValue(value, out copied)) value = copied;
@@ -336,10 +338,15 @@ namespace UnityEngine
 
         public static bool GetKey(KeyCode key) { return keys.Contains(key); }
 
+        // Where no value is set, the arrow keys feed the two movement axes, as the engine's default
+        // input settings do.
         public static float GetAxis(string axisName)
         {
             float value;
-            return axes.TryGetValue(axisName, out value) ? value : 0;
+            if (axes.TryGetValue(axisName, out value)) return value;
+            if (axisName == "Horizontal") return (GetKey(KeyCode.RightArrow) ? 1 : 0) - (GetKey(KeyCode.LeftArrow) ? 1 : 0);
+            if (axisName == "Vertical") return (GetKey(KeyCode.UpArrow) ? 1 : 0) - (GetKey(KeyCode.DownArrow) ? 1 : 0);
+            return 0;
         }
 
         public static void SetButton(string buttonName, bool down)
