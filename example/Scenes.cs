@@ -61,10 +61,10 @@ public static class Scenes
         go.AddComponent<SphereCollider>().radius = radius;
     }
 
-    // Every scene holds one; the first becomes the master.
+    // Every scene holds one; the first becomes the master, which rolls the first enemy team.
     private static void GameController()
     {
-        Make("GameController", Vector3.zero, null, "GameController").AddComponent<gameControllerScript>();
+        Make("GameController", Vector3.zero, null, "GameController").AddComponent<gameControllerScript>().newEnemyTeam = true;
     }
 
     // A face's style sprites; each outer eye is named after its eye.
@@ -265,7 +265,7 @@ public static class Scenes
         bars.buttonPass.gameObject.AddComponent<CanvasRenderer>();
         Image stick = Button("MobileSingleJoystick");
         stick.gameObject.AddComponent<Joystick>();
-        GameObject arrow = Make("BallArrow");
+        GameObject arrow = Make("BallArrow", Vector3.zero, rig);
         arrow.AddComponent<SpriteRenderer>();
         arrow.AddComponent<followBallScript>();
     }
