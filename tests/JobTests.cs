@@ -309,6 +309,7 @@ public class JobTests : GameTest
         Assert.Equal(90, sprite.transform.rotation.eulerAngles.y, 1);
         Assert.Equal(new[] { "Angle", "Speed", "TowardsMe", "defeated" }, sprite.GetComponent<Animator>().parameters.Keys);
         Assert.True((float)sprite.GetComponent<Animator>().parameters["Speed"] > 0);
+        Assert.All(Object.FindObjectsOfType<EnemySpriteController>(), s => Assert.Equal(s.mySpeed, s.GetComponent<Animator>().parameters["Speed"]));
         NoExceptions();
     }
 
