@@ -73,6 +73,10 @@ public class StageControllerScript : MonoBehaviour {
 
         EnemyAttackPlayers = 10 - EnemyDefPlayers - EnemyMidPlayers;
 
+        if (EnemyAttackPlayers > 5) {
+            EnemyAttackPlayers = 5;
+        }
+
         //gets the own team to match the master information
 
         OwnDefPlayers = gameControllerScript.theMaster.numDefenders;
