@@ -118,7 +118,7 @@ public class VrHeadMove : MonoBehaviour {
                 percentageAttack += 5.0F;
             }
             readyKick2 = true;
-        } else if (readyKick2)
+        } else if (readyKick2 && isBallAttached)
         {
             GameObject.Find("StageController").GetComponent<faceController>().toggleFacesOnOff(true, true, false);
             GameObject.Find("StageController").GetComponent<faceController>().changeYells("Here I Go!", " ");
@@ -131,6 +131,7 @@ public class VrHeadMove : MonoBehaviour {
             percentageAttack = 0.0F;
         } else
         {
+            readyKick2 = false;
             percentageAttack = 0.0F;
         }
 
