@@ -39,8 +39,8 @@ public class sideScripts : MonoBehaviour {
 	private bool addOnce=true;
 	private bool myTeamLastTouched;
 	/// <summary>
-	/// A goal needs GoalKickOnce and clears GoalOnce; an out-of-play call needs GoalOnce and clears
-	/// GoalKickOnce. Each kind of event therefore blocks the other until goalkickEnabler or
+	/// A goal clears GoalOnce and an out-of-play call clears GoalKickOnce; each needs both set.
+	/// An event is therefore scheduled once and blocks the others until goalkickEnabler or
 	/// goalEnabler runs, 1.001 s later.
 	/// </summary>
 	private bool GoalKickOnce = true;
@@ -90,12 +90,10 @@ public class sideScripts : MonoBehaviour {
 		if(this.transform.position.z<minZ)
 		{//Goals vs GoalKick
 			// Example: at z = -50, x = 0 and y = 1.5 is a goal; x = 5 gives a goal kick or a
-			// corner. While the ball stays past the line, this block runs every frame and
-			// schedules goal1 again, and addOnce keeps the score to one increment.
+			// corner. While the ball stays past the line, this block runs every frame, but
+			// goal1 is scheduled only once, until goalkickEnabler sets GoalOnce again.
 			if(this.transform.position.x>Goal1X1&&this.transform.position.x<Goal1X2&&this.transform.position.y<2.1f){
-				// The sound plays only while GoalOnce is still set, so it is heard once even
-				// though this block repeats.
-				if(GoalKickOnce){
+				if(GoalKickOnce && GoalOnce){
 					if (GoalOnce) {
 						theBall.GetComponent<SoundFXControllerScript>().goalFX();
 					}
@@ -106,7 +104,7 @@ public class sideScripts : MonoBehaviour {
 					Invoke ("goalkickEnabler",1.001f);
 				}
 			}else{
-				if(GoalOnce){
+				if(GoalOnce && GoalKickOnce){
 					if (GoalKickOnce) {
 						theBall.GetComponent<SoundFXControllerScript>().whistleFX();
 					}
@@ -128,7 +126,7 @@ public class sideScripts : MonoBehaviour {
 			}
 		}else if(this.transform.position.z>maxZ){
 			if(this.transform.position.x>Goal2X1 && this.transform.position.x<Goal2X2 &&this.transform.position.y<2.1f){
-				if(GoalKickOnce){
+				if(GoalKickOnce && GoalOnce){
 					if (GoalOnce) {
 						theBall.GetComponent<SoundFXControllerScript>().goalFX();
 					}
@@ -139,7 +137,7 @@ public class sideScripts : MonoBehaviour {
 					Invoke ("goalkickEnabler",1.001f);
 				}
 			}else{
-				if(GoalOnce){
+				if(GoalOnce && GoalKickOnce){
 					if (GoalKickOnce) {
 						theBall.GetComponent<SoundFXControllerScript>().whistleFX();
 					}
@@ -160,14 +158,22 @@ public class sideScripts : MonoBehaviour {
 			}
 		}else if(this.transform.position.x<minX)
 		{//SideThrows
-			// Side throws have no once flag; sidekick1 is scheduled every frame until the ball is
-			// moved back in at minX + 1.
+			// Like the other out-of-play calls, side throws need GoalOnce and clear GoalKickOnce,
+			// so sidekick1 is scheduled once while the ball is out.
 			sideThrow.GetComponent<SpriteRenderer>().enabled=true;
-			Invoke ("sidekick1",1.0f);
+			if(GoalOnce && GoalKickOnce){
+				GoalKickOnce=false;
+				Invoke ("sidekick1",1.0f);
+				Invoke ("goalEnabler",1.001f);
+			}
 
 		}else if(this.transform.position.x>maxX){
 			sideThrow.GetComponent<SpriteRenderer>().enabled=true;
-			Invoke("sidekick2",1.0f);
+			if(GoalOnce && GoalKickOnce){
+				GoalKickOnce=false;
+				Invoke("sidekick2",1.0f);
+				Invoke ("goalEnabler",1.001f);
+			}
 		}
 	
 	}
