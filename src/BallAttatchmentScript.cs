@@ -232,6 +232,7 @@ public class BallAttatchmentScript : MonoBehaviour {
 								}
 								//if the second person isnt defeated
 								if (!defeated) {
+									sameWinner = false;
 									// checks who first player is to figure out whose legal to send out
 									if (firstOwner.name.Contains ("Enemy")) {
 										if (secondOwner.name.Contains ("Own")) {
@@ -349,8 +350,8 @@ public class BallAttatchmentScript : MonoBehaviour {
 												sameWinner = true;
 											}
 
-										} else if (firstOwner.name.Contains ("Own")) {
-											secondOwner.GetComponent<enemyMovController> ().defeated = true;
+										} else if (secondOwner.name.Contains ("Own")) {
+											secondOwner.GetComponent<OwnTeamMovController> ().defeated = true;
 											secondOwner.transform.position = secondOwner.transform.position + (secondOwner.transform.forward * jumpAfterDefeat);
 											//nothingChanges
 											sameWinner = false;	
@@ -374,8 +375,9 @@ public class BallAttatchmentScript : MonoBehaviour {
 									}
 									// sameWinner is true when the challenger won. The challenger
 									// becomes the holder here, and its flag is set by name; a
-									// keeper's flag was already set in its branch. The field keeps
-									// its last value between calls.
+									// keeper's flag was already set in its branch. It is cleared
+									// before each tackle, so a holder with no branch here (a
+									// keeper) keeps the ball.
 									if (sameWinner == true) {
 										firstOwner = secondOwner;
 										secondOwner = null;
