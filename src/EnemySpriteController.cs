@@ -39,8 +39,8 @@ public class EnemySpriteController : MonoBehaviour {
             towardsMe = true;
         }
 		myPosition = myCardboardMainCamera.transform.forward - mySelf.transform.forward;
-        float whereIam = (mySelf.transform.rotation.eulerAngles.y);
-        whereIam = myPosition.x*Mathf.Cos(whereIam)+myPosition.y*Mathf.Cos(whereIam+90);
+        float whereIam = (mySelf.transform.rotation.eulerAngles.y) * Mathf.Deg2Rad;
+        whereIam = myPosition.x*Mathf.Cos(whereIam)+myPosition.z*Mathf.Cos(whereIam+90*Mathf.Deg2Rad);
         if(whereIam < 0)
         {
 			GetComponent<SpriteRenderer>().flipX = true;

@@ -56,6 +56,6 @@ public class GolieSpriteController : MonoBehaviour
     }
     public bool isLeft(Vector3 a, Vector3 b, Vector3 c)
     {
-        return ((b.x - a.x) * (c.y - a.y) - (b.y - a.y) * (c.x - a.x)) > 0;
+        return ((b.x - a.x) * (c.z - a.z) - (b.z - a.z) * (c.x - a.x)) > 0;
     }
 }
