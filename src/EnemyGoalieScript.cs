@@ -305,7 +305,8 @@ public class EnemyGoalieScript : MonoBehaviour
                     newAttack = Defense - col.gameObject.GetComponent<OwnTeamMovController>().Attack + Random.Range(-5, 5);
                     if (newAttack < 0)
                     {
-                        theBall.GetComponent<BallAttatchmentScript>().someoneHasMe = false;
+                        if (isBallAttached)
+                            theBall.GetComponent<BallAttatchmentScript>().someoneHasMe = false;
                         isBallAttached = false;
                         defeated = true;
                         newAttack = (0.5f);
@@ -333,7 +334,7 @@ public class EnemyGoalieScript : MonoBehaviour
                 }
 
             }
-            else if (col.gameObject.name.Contains("Cardboard"))
+            else if (col.gameObject.name.Contains("Cardboard") && !defeated)
             {
                 if (!col.gameObject.GetComponent<VrHeadMove>().defeated)
                 {
@@ -345,7 +346,8 @@ public class EnemyGoalieScript : MonoBehaviour
                         string messageMe = "Lets Go!";
                         faceOperations(true, true, true, messageMe, messageEnemy, whatEnemy);// isFaceEnabled,own?,enemy?,yourWords,enemyWords,whatEnemy
 
-                        theBall.GetComponent<BallAttatchmentScript>().someoneHasMe = false;
+                        if (isBallAttached)
+                            theBall.GetComponent<BallAttatchmentScript>().someoneHasMe = false;
                         isBallAttached = false;
                         defeated = true;
                         newAttack = (0.5f);

@@ -334,7 +334,8 @@ public class OwnTeamMovController : MonoBehaviour
                     newAttack = Defense - col.gameObject.GetComponent<enemyMovController>().Attack + UnityEngine.Random.Range(-5, 5);
                     if (newAttack < 0)
                     {
-                        theBall.GetComponent<BallAttatchmentScript>().someoneHasMe = false;    //Removing the association to this player.
+                        if (isBallAttached)
+                            theBall.GetComponent<BallAttatchmentScript>().someoneHasMe = false;    //Removing the association to this player.
                         isBallAttached = false;
                         defeated = true;
                         newAttack = 0.5f;
@@ -367,7 +368,8 @@ public class OwnTeamMovController : MonoBehaviour
                         {
                             int facePlacement = myIntNumberPlayer;
                             faceOperations(true, true, true, string.Empty, "Here's the ball Cap!", facePlacement);
-                            theBall.GetComponent<BallAttatchmentScript>().someoneHasMe = false;    //Removing the association to this player.
+                            if (isBallAttached)
+                                theBall.GetComponent<BallAttatchmentScript>().someoneHasMe = false;    //Removing the association to this player.
                             isBallAttached = false;
                             defeated = true;
                             newAttack = 0.5f;

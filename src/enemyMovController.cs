@@ -281,7 +281,8 @@ public class enemyMovController : MonoBehaviour {
 
                     if (newAttack < 0f)
                     {
-                        theBall.GetComponent<BallAttatchmentScript>().someoneHasMe = false;
+                        if (isBallAttached)
+                            theBall.GetComponent<BallAttatchmentScript>().someoneHasMe = false;
                         isBallAttached = false;
                         defeated = true;
                         newAttack = 0.5f;
@@ -314,7 +315,7 @@ public class enemyMovController : MonoBehaviour {
                     col.gameObject.transform.position = col.gameObject.transform.position - (wallDir * newAttack);
                 }
             }
-            else if (col.gameObject.name.Contains("Cardboard"))
+            else if (col.gameObject.name.Contains("Cardboard") && defeated == false && col.gameObject.GetComponent<VrHeadMove>().defeated == false)
             {
                 
                 newAttack = Defense - col.gameObject.GetComponent<VrHeadMove>().Attack + Random.Range(-5, 5);
@@ -323,7 +324,8 @@ public class enemyMovController : MonoBehaviour {
 
                     faceOperations(true, true, true, "Lets Go!", "How did he?!",myIntNumberPlayer);
 
-                    theBall.GetComponent<BallAttatchmentScript>().someoneHasMe = false;
+                    if (isBallAttached)
+                        theBall.GetComponent<BallAttatchmentScript>().someoneHasMe = false;
                     isBallAttached = false;
                     defeated = true;
                     newAttack = 0.5f;
