@@ -208,7 +208,7 @@ public class EnemyGoalieScript : MonoBehaviour
                     {
                         if (myPlayers.Length > 1)
                         {
-                            whatPlayerPass = Random.Range(1, myPlayers.Length - 1);
+                            whatPlayerPass = Random.Range(0, myPlayers.Length);
                             if (myPlayers[whatPlayerPass].transform.position != transform.position)
                             {
                                 int whatEnemy = myIntNumberPlayer;
@@ -226,6 +226,7 @@ public class EnemyGoalieScript : MonoBehaviour
                     {
                         if (enemyPlayers.Length > 1)
                         {
+                            whatPlayerPass = Random.Range(0, enemyPlayers.Length);
                             int whatEnemy = myIntNumberPlayer;
                             string messageEnemy = "Lets Pass Through!";
                             faceOperations(true, false, true, "", messageEnemy, whatEnemy);// isFaceEnabled,own?,enemy?,yourWords,enemyWords,whatEnemy

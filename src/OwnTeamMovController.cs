@@ -231,7 +231,7 @@ public class OwnTeamMovController : MonoBehaviour
                 {
                     if (randomDecision <= PassChance || Pass2Player)
                     {
-                        whatPlayerPass = UnityEngine.Random.Range(1, myPlayers.Length);
+                        whatPlayerPass = UnityEngine.Random.Range(0, myPlayers.Length + 1);
                         if (whatPlayerPass == myPlayers.Length || Pass2Player)
                         {
                             if (isBallAttached)

@@ -196,7 +196,7 @@ public class enemyMovController : MonoBehaviour {
                 }
                 else if (randomDecision <= PassChance)
                 {
-                    whatPlayerPass = Random.Range(1, myPlayers.Length - 1);
+                    whatPlayerPass = Random.Range(0, myPlayers.Length);
                     if (myPlayers[whatPlayerPass].transform.position != this.transform.position)
                     {
                         
