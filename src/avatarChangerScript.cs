@@ -451,7 +451,7 @@ public class avatarChangerScript : MonoBehaviour {
 
             case "PreviousMouth":
                 MouthCounter--;
-                if (MouthCounter <= 0)  //Create a condition, like a clamp
+                if (MouthCounter <= -1)  //Create a condition, like a clamp
                     MouthCounter = MouthStyles.Length; // Back to the last one
                 int s = 0;
                 foreach (GameObject style in MouthStyles)

@@ -68,7 +68,7 @@ public class faceController : MonoBehaviour
     public void toggleFacesOnOff(bool show, bool showMe, bool showEnemy)
     {
         uiFaces.SetActive(show);
-        myFace.SetActive(true);
+        myFace.SetActive(showMe);
         enemyFace.SetActive(showEnemy);
     }
 

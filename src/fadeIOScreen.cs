@@ -57,6 +57,7 @@ public class fadeIOScreen : MonoBehaviour
 
         } else
         {
+            FadeScreen.GetComponent<Image>().color = new Color(0, 0, 0, 0);
             starting = false; 
         }
     }

@@ -68,6 +68,9 @@ public class timerScript : MonoBehaviour {
 			Debug.Log ("Second Half");
 			fadeIOScreen.theFadeScreen.fadeToBlack ();
 			InvokeRealTime ("secondHalf", 0.6f); 
+			// As at 45, moving on to 91 keeps this branch from running again.
+			mins = 91;
+            gameControllerScript.theMaster.minsPlayed = mins;
 		}
 	}
 	private void AddSecs(){
