@@ -2,6 +2,7 @@
  * The rules, branches and error paths that the jobs rest on, related cases grouped.
  */
 using System.Linq;
+using System.Threading.Tasks;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -47,6 +48,108 @@ public class RuleTests : GameTest
         player.transform.position = Ball.transform.position;
         Engine.Step();
         Assert.True(player.isBallAttached);
+    }
+
+    // The rig takes the ball as in J11.
+    private static VrHeadMove PlayerWithTheBall()
+    {
+        VrHeadMove player = Get<VrHeadMove>("CardboardMain");
+        player.transform.position = Ball.transform.position + new Vector3(0, 0.05f, -0.7f);
+        Run("look 180 0", "wait 0.1");
+        Assert.True(player.isBallAttached);
+        return player;
+    }
+
+    [Fact]
+    public void Tackle_ATeammateTouchingThePlayersBallIsPushedAway()
+    {
+        KickOff();
+        VrHeadMove player = PlayerWithTheBall();
+        OwnTeamMovController mate = Own[0].GetComponent<OwnTeamMovController>();
+        mate.transform.position = Ball.transform.position + new Vector3(0, 0, -0.5f);
+        Engine.Step();
+        Assert.True(mate.defeated);
+        Assert.True(player.isBallAttached);
+    }
+
+    [Fact]
+    public void Tackle_AKeeperWhoWonTheBallKeepsItWhenAFieldPlayerTouchesIt()
+    {
+        KickOff();
+        enemyMovController holder = Enemies[0].GetComponent<enemyMovController>();
+        PlaceBall(holder.transform.position.x, holder.transform.position.z + 0.7f);
+        Wait(0.06f);
+        EnemyGoalieScript keeper = Get<EnemyGoalieScript>("AwayKeeper(Clone)");
+        keeper.Attack = 30;
+        keeper.transform.position = Ball.transform.position;
+        Wait(0.04f);
+        Assert.True(keeper.isBallAttached);
+        OwnTeamMovController mate = Own[0].GetComponent<OwnTeamMovController>();
+        mate.transform.position = Ball.transform.position + (Ball.transform.position - keeper.transform.position).normalized * 0.7f;
+        Engine.Step();
+        Assert.False(mate.isBallAttached);
+        Assert.True(keeper.isBallAttached);
+    }
+
+    [Fact]
+    public void Tackle_AClashBetweenPlayersWithoutTheBallLeavesItWithItsHolder()
+    {
+        KickOff();
+        VrHeadMove player = PlayerWithTheBall();
+        OwnTeamMovController mate = Own[0].GetComponent<OwnTeamMovController>();
+        enemyMovController enemy = Enemies[0].GetComponent<enemyMovController>();
+        mate.Attack = 30;
+        mate.transform.position = new Vector3(-20, 0.5f, 30);
+        enemy.transform.position = new Vector3(-19.5f, 0.5f, 30);
+        Engine.Step();
+        Assert.True(enemy.defeated);
+        Assert.True(player.isBallAttached);
+    }
+
+    [Fact]
+    public void Tackle_APlayerAndAnOpponentInContactRollOnce()
+    {
+        KickOff();
+        VrHeadMove player = Get<VrHeadMove>("CardboardMain");
+        enemyMovController enemy = Enemies[0].GetComponent<enemyMovController>();
+        player.Attack = -30;
+        player.transform.position = enemy.transform.position + new Vector3(0.3f, 0, 0);
+        Wait(0.06f);
+        Assert.True(player.defeated);
+        Assert.Equal(1.3f, (player.transform.position - enemy.transform.position).magnitude, 1);
+    }
+
+    [Fact]
+    public void Kick_WithoutTheBallLeavesItWithItsHolder()
+    {
+        KickOff();
+        enemyMovController holder = Enemies[0].GetComponent<enemyMovController>();
+        PlaceBall(holder.transform.position.x, holder.transform.position.z + 0.7f);
+        Wait(0.06f);
+        Run("button btnKick down", "wait 0.2", "button btnKick up", "wait 0.04");
+        Assert.True(holder.isBallAttached);
+        Assert.True(Ball.GetComponent<Rigidbody>().velocity.magnitude < 0.01f);
+    }
+
+    [Fact]
+    public void Sprites_FlipToTheSideOfTheViewerAndOfTheBall()
+    {
+        KickOff();
+        OwnTeamMovController mate = Own[0].GetComponent<OwnTeamMovController>();
+        mate.defeated = true;
+        mate.transform.rotation = Quaternion.Euler(0, 135, 0);
+        EnemyGoalieScript keeper = Get<EnemyGoalieScript>("AwayKeeper(Clone)");
+        keeper.defeated = true;
+        keeper.transform.rotation = Quaternion.identity;
+        PlaceBall(keeper.transform.position.x - 3, keeper.transform.position.z);
+        Engine.Step();
+        Assert.True(SpriteOf(mate).flipX);
+        Assert.True(SpriteOf(keeper).flipX);
+    }
+
+    private static SpriteRenderer SpriteOf(Component player)
+    {
+        return Object.FindObjectsOfType<SpriteRenderer>().First(s => s.transform.parent == player.transform);
     }
 
     [Fact]
@@ -149,6 +252,10 @@ public class RuleTests : GameTest
         Wait(1.04f);
         AssertNear(new Vector3(ballX, 0, ballZ), Flat(Ball.transform.position), 0.1f);
         Assert.Equal(new[] { ownGoals, enemyGoals }, new[] { Master.OwnGoal, Master.EnemyGoal });
+        // The restart runs once: a ball moved on in play stays where it was moved.
+        PlaceBall(25, 0);
+        Wait(0.1f);
+        AssertNear(new Vector3(25, 0, 0), Flat(Ball.transform.position));
         NoExceptions();
     }
 
@@ -174,6 +281,17 @@ public class RuleTests : GameTest
         Assert.Equal(9, Own.Length);
         Assert.Equal(Own.Length, Own.Select(p => p.transform.position).Distinct().Count());
         Assert.Equal(Own.Length, Own.Select(p => p.GetComponent<OwnTeamMovController>().numberPlayer).Distinct().Count());
+    }
+
+    [Fact]
+    public void KickOff_AnEnemyLineUpOfTwoDefendersAndTwoMidfieldersStarts()
+    {
+        GoTo(7);
+        StageControllerScript stage = Get<StageControllerScript>("StageController");
+        stage.EnemyDefPlayers = 2;
+        stage.EnemyMidPlayers = 2;
+        Assert.True(Task.Run(StartMatch).Wait(5000));
+        Assert.Equal(9, Enemies.Length);
     }
 
     [Fact]
