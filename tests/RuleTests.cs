@@ -2,7 +2,7 @@
  * The rules, branches and error paths that the jobs rest on, related cases grouped.
  */
 using System.Linq;
-using System.Threading.Tasks;
+using System.Threading;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -15,10 +15,7 @@ public class RuleTests : GameTest
     public void Tackle_AttackAgainstTheHoldersDefenseDecidesWhoHasTheBall(float attack, bool challengerWins)
     {
         KickOff();
-        enemyMovController holder = Enemies[0].GetComponent<enemyMovController>();
-        PlaceBall(holder.transform.position.x, holder.transform.position.z + 0.7f);
-        Wait(0.06f);
-        Assert.True(holder.isBallAttached);
+        enemyMovController holder = EnemyWithTheBall();
         OwnTeamMovController challenger = Own[0].GetComponent<OwnTeamMovController>();
         challenger.Attack = attack;
         challenger.transform.position = Ball.transform.position;
@@ -33,9 +30,7 @@ public class RuleTests : GameTest
     public void Player_RecoversFromALostTackleAfterTimeDefeatedAndTacklesAgain()
     {
         KickOff();
-        enemyMovController holder = Enemies[0].GetComponent<enemyMovController>();
-        PlaceBall(holder.transform.position.x, holder.transform.position.z + 0.7f);
-        Wait(0.06f);
+        enemyMovController holder = EnemyWithTheBall();
         VrHeadMove player = Get<VrHeadMove>("CardboardMain");
         player.Attack = -30;
         player.transform.position = Ball.transform.position;
@@ -48,6 +43,16 @@ public class RuleTests : GameTest
         player.transform.position = Ball.transform.position;
         Engine.Step();
         Assert.True(player.isBallAttached);
+    }
+
+    // The first opponent takes the ball.
+    private static enemyMovController EnemyWithTheBall()
+    {
+        enemyMovController holder = Enemies[0].GetComponent<enemyMovController>();
+        PlaceBall(holder.transform.position.x, holder.transform.position.z + 0.7f);
+        Wait(0.06f);
+        Assert.True(holder.isBallAttached);
+        return holder;
     }
 
     // The rig takes the ball as in J11.
@@ -76,9 +81,7 @@ public class RuleTests : GameTest
     public void Tackle_AKeeperWhoWonTheBallKeepsItWhenAFieldPlayerTouchesIt()
     {
         KickOff();
-        enemyMovController holder = Enemies[0].GetComponent<enemyMovController>();
-        PlaceBall(holder.transform.position.x, holder.transform.position.z + 0.7f);
-        Wait(0.06f);
+        EnemyWithTheBall();
         EnemyGoalieScript keeper = Get<EnemyGoalieScript>("AwayKeeper(Clone)");
         keeper.Attack = 30;
         keeper.transform.position = Ball.transform.position;
@@ -123,9 +126,7 @@ public class RuleTests : GameTest
     public void Kick_WithoutTheBallLeavesItWithItsHolder()
     {
         KickOff();
-        enemyMovController holder = Enemies[0].GetComponent<enemyMovController>();
-        PlaceBall(holder.transform.position.x, holder.transform.position.z + 0.7f);
-        Wait(0.06f);
+        enemyMovController holder = EnemyWithTheBall();
         Run("button btnKick down", "wait 0.2", "button btnKick up", "wait 0.04");
         Assert.True(holder.isBallAttached);
         Assert.True(Ball.GetComponent<Rigidbody>().velocity.magnitude < 0.01f);
@@ -290,7 +291,9 @@ public class RuleTests : GameTest
         StageControllerScript stage = Get<StageControllerScript>("StageController");
         stage.EnemyDefPlayers = 2;
         stage.EnemyMidPlayers = 2;
-        Assert.True(Task.Run(StartMatch).Wait(5000));
+        Thread kickOff = new Thread(StartMatch) { IsBackground = true };
+        kickOff.Start();
+        Assert.True(kickOff.Join(5000));
         Assert.Equal(9, Enemies.Length);
     }
 
