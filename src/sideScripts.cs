@@ -94,9 +94,7 @@ public class sideScripts : MonoBehaviour {
 			// goal1 is scheduled only once, until goalkickEnabler sets GoalOnce again.
 			if(this.transform.position.x>Goal1X1&&this.transform.position.x<Goal1X2&&this.transform.position.y<2.1f){
 				if(GoalKickOnce && GoalOnce){
-					if (GoalOnce) {
-						theBall.GetComponent<SoundFXControllerScript>().goalFX();
-					}
+					theBall.GetComponent<SoundFXControllerScript>().goalFX();
 					GoalOnce=false;
 					Debug.Log("Goal! team 1");
 					goal.GetComponent<SpriteRenderer>().enabled=true;
@@ -105,9 +103,7 @@ public class sideScripts : MonoBehaviour {
 				}
 			}else{
 				if(GoalOnce && GoalKickOnce){
-					if (GoalKickOnce) {
-						theBall.GetComponent<SoundFXControllerScript>().whistleFX();
-					}
+					theBall.GetComponent<SoundFXControllerScript>().whistleFX();
 					GoalKickOnce=false;
 
 					// At this end, a last touch by the player's team gives a goal kick and an
@@ -127,9 +123,7 @@ public class sideScripts : MonoBehaviour {
 		}else if(this.transform.position.z>maxZ){
 			if(this.transform.position.x>Goal2X1 && this.transform.position.x<Goal2X2 &&this.transform.position.y<2.1f){
 				if(GoalKickOnce && GoalOnce){
-					if (GoalOnce) {
-						theBall.GetComponent<SoundFXControllerScript>().goalFX();
-					}
+					theBall.GetComponent<SoundFXControllerScript>().goalFX();
 					GoalOnce=false;
 					Debug.Log("Goal! team 2");
 					goal.GetComponent<SpriteRenderer>().enabled=true;
@@ -138,9 +132,7 @@ public class sideScripts : MonoBehaviour {
 				}
 			}else{
 				if(GoalOnce && GoalKickOnce){
-					if (GoalKickOnce) {
-						theBall.GetComponent<SoundFXControllerScript>().whistleFX();
-					}
+					theBall.GetComponent<SoundFXControllerScript>().whistleFX();
 					GoalKickOnce=false;
 
 					if(myTeamLastTouched){
