@@ -38,7 +38,7 @@ public class BallAttatchmentScript : MonoBehaviour {
 	public bool defeated;
 	private float resultBattle;
 	private GameObject theHead;
-	private bool sameWinner;
+	private bool challengerWon;
 	private GameObject thePlayer;
 	/// <summary>
 	/// Distance a tackle loser, or a teammate bumping the ball, is shifted along a forward
@@ -46,8 +46,8 @@ public class BallAttatchmentScript : MonoBehaviour {
 	/// </summary>
 	public float jumpAfterDefeat = 2f;
 	private GameObject miniMap;
-	private GameObject[] myPlayers;
 	private GameObject[] enemyPlayers;
+	private GameObject[] myPlayers;
 	/// <summary>
 	/// Holder recorded after each contact made while the ball was held; starts as the ball itself.
 	/// </summary>
@@ -59,11 +59,11 @@ public class BallAttatchmentScript : MonoBehaviour {
 		// by this script.
 		theHead = GameObject.Find ("Head");
 		thePlayer = GameObject.Find ("CardboardMain");
-		// myPlayers holds the TeamEnemy objects, read through enemyMovController, and enemyPlayers
+		// enemyPlayers holds the TeamEnemy objects, read through enemyMovController, and myPlayers
 		// holds the TeamPlayer objects, read through OwnTeamMovController; every object in each
 		// list must carry that component.
-		myPlayers = GameObject.FindGameObjectsWithTag ("TeamEnemy");
-		enemyPlayers = GameObject.FindGameObjectsWithTag ("TeamPlayer");
+		enemyPlayers = GameObject.FindGameObjectsWithTag ("TeamEnemy");
+		myPlayers = GameObject.FindGameObjectsWithTag ("TeamPlayer");
 		lastToTouch = gameObject;
 	
 	}
@@ -73,12 +73,12 @@ public class BallAttatchmentScript : MonoBehaviour {
 
 
 		// These loops only ever raise someoneHasMe; they never lower it.
-		foreach (GameObject eachPlayer in myPlayers) {
+		foreach (GameObject eachPlayer in enemyPlayers) {
 			if(eachPlayer.GetComponent<enemyMovController>().isBallAttached == true){
 				someoneHasMe = true;
 			}
 		}
-		foreach (GameObject eachPlayer in enemyPlayers) {
+		foreach (GameObject eachPlayer in myPlayers) {
 			if(eachPlayer.GetComponent<OwnTeamMovController>().isBallAttached == true){
 				someoneHasMe = true;
 			}
@@ -117,20 +117,20 @@ public class BallAttatchmentScript : MonoBehaviour {
 			}else{
 				// A holder whose name matches none of the three, such as a keeper, lands here, and
 				// the flags of all field players and the rig are cleared.
-				foreach (GameObject eachPlayer in myPlayers) {
+				foreach (GameObject eachPlayer in enemyPlayers) {
 					eachPlayer.GetComponent<enemyMovController>().isBallAttached = false;
 				}
-				foreach (GameObject eachPlayer in enemyPlayers) {
+				foreach (GameObject eachPlayer in myPlayers) {
 					eachPlayer.GetComponent<OwnTeamMovController>().isBallAttached = false;
 				}
 				thePlayer.GetComponent<VrHeadMove>().isBallAttached = false;
 			}
 		} else {
 			// With no holder, no field player and not the rig is marked as carrying the ball.
-			foreach (GameObject eachPlayer in myPlayers) {
+			foreach (GameObject eachPlayer in enemyPlayers) {
 				eachPlayer.GetComponent<enemyMovController>().isBallAttached = false;
 			}
-			foreach (GameObject eachPlayer in enemyPlayers) {
+			foreach (GameObject eachPlayer in myPlayers) {
 				eachPlayer.GetComponent<OwnTeamMovController>().isBallAttached = false;
 			}
 			thePlayer.GetComponent<VrHeadMove>().isBallAttached = false;
@@ -182,24 +182,20 @@ public class BallAttatchmentScript : MonoBehaviour {
 							someoneHasMe = firstOwner;
 						}else if(firstOwner.name.Contains("Cardboard")){
 							firstOwner.GetComponent<VrHeadMove>().isBallAttached = true;
-							int theNumber=0;
-							faceOperations(true,true,false, "Oh Yeah!","",theNumber);
+							faceOperations(true,true,false, "Oh Yeah!","",0);
 							someoneHasMe = firstOwner;
 						}else if(firstOwner.name.Contains("Keeper")){
 							firstOwner.GetComponent<EnemyGoalieScript>().isBallAttached = true;
-							int theNumber=0;
-							faceOperations(true,true,false, "Oh Yeah!","",theNumber);
+							faceOperations(true,true,false, "Oh Yeah!","",0);
 							someoneHasMe =firstOwner;
 						}else{
 							// A non-player toucher stays in firstOwner. Field-player flags are
 							// cleared only if the Ball-tagged object's someoneHasMe reads false.
 							enemyMovController[] everyEnemy = FindObjectsOfType<enemyMovController>();
 							OwnTeamMovController[] everyOwnTeam = FindObjectsOfType<OwnTeamMovController>();
-							GameObject head= GameObject.Find ("Head");
-							GameObject doer = GameObject.FindGameObjectWithTag ("Ball");
-							Cardboard mainCam = FindObjectOfType<Cardboard>();
+							GameObject theBall = GameObject.FindGameObjectWithTag ("Ball");
 							// is nothing, set everyone who isnt attached to false
-							if(!doer.GetComponent<BallAttatchmentScript>().someoneHasMe){
+							if(!theBall.GetComponent<BallAttatchmentScript>().someoneHasMe){
 								foreach(enemyMovController each in everyEnemy){
 									each.isBallAttached = false;
 								}
@@ -232,7 +228,7 @@ public class BallAttatchmentScript : MonoBehaviour {
 								}
 								//if the second person isnt defeated
 								if (!defeated) {
-									sameWinner = false;
+									challengerWon = false;
 									// checks who first player is to figure out whose legal to send out
 									if (firstOwner.name.Contains ("Enemy")) {
 										if (secondOwner.name.Contains ("Own")) {
@@ -248,17 +244,17 @@ public class BallAttatchmentScript : MonoBehaviour {
 												// The loser is flagged defeated and pushed
 												// jumpAfterDefeat along its own forward direction.
 												secondOwner.GetComponent<OwnTeamMovController> ().defeated = true;
-												secondOwner.transform.position = secondOwner.transform.position +( secondOwner.transform.forward * jumpAfterDefeat);;
-												sameWinner = false;
+												secondOwner.transform.position = secondOwner.transform.position +( secondOwner.transform.forward * jumpAfterDefeat);
+												challengerWon = false;
 											} else {
 												// Challenger wins: the holder drops the ball and
-												// sameWinner is set so that possession moves to the
+												// challengerWon is set so that possession moves to the
 												// challenger below.
 												firstOwner.GetComponent<enemyMovController> ().defeated = true;
 												firstOwner.transform.position = firstOwner.transform.position + (firstOwner.transform.forward * jumpAfterDefeat);
 												firstOwner.GetComponent<enemyMovController> ().isBallAttached = false;
 												secondOwner.GetComponent<OwnTeamMovController> ().isBallAttached = true;
-												sameWinner = true;
+												challengerWon = true;
 											}
 
 										} else if (secondOwner.name.Contains ("Cardboard")) {
@@ -270,13 +266,13 @@ public class BallAttatchmentScript : MonoBehaviour {
 												secondOwner.GetComponent<VrHeadMove> ().defeated = true;
 												firstOwner.transform.position = firstOwner.transform.position + (firstOwner.transform.forward * jumpAfterDefeat);
 												//nothingChanges
-												sameWinner = false;
+												challengerWon = false;
 											} else {
 												firstOwner.GetComponent<enemyMovController> ().defeated = true;
 												firstOwner.transform.position = firstOwner.transform.position + (firstOwner.transform.forward * jumpAfterDefeat);
 												firstOwner.GetComponent<enemyMovController> ().isBallAttached = false;
 												secondOwner.GetComponent<VrHeadMove> ().isBallAttached = true;
-												sameWinner = true;
+												challengerWon = true;
 											}
 										} else if(secondOwner.name.Contains("Keeper")){
 											resultBattle = firstOwner.GetComponent<enemyMovController> ().Defense + Random.Range (-5, 5) - secondOwner.GetComponent<EnemyGoalieScript> ().Attack;
@@ -284,13 +280,13 @@ public class BallAttatchmentScript : MonoBehaviour {
 												secondOwner.GetComponent<EnemyGoalieScript> ().defeated = true;
 												firstOwner.transform.position = firstOwner.transform.position + (firstOwner.transform.forward * jumpAfterDefeat);
 												//nothingChanges
-												sameWinner = false;
+												challengerWon = false;
 											} else {
 												firstOwner.GetComponent<enemyMovController> ().defeated = true;
 												firstOwner.transform.position = firstOwner.transform.position + (firstOwner.transform.forward * jumpAfterDefeat);
 												firstOwner.GetComponent<enemyMovController> ().isBallAttached = false;
 												secondOwner.GetComponent<EnemyGoalieScript> ().isBallAttached = true;
-												sameWinner = true;
+												challengerWon = true;
 											}
 										}
 									} else if (firstOwner.name.Contains ("Own")) {
@@ -300,13 +296,13 @@ public class BallAttatchmentScript : MonoBehaviour {
 												secondOwner.GetComponent<enemyMovController> ().defeated = true;
 												secondOwner.transform.position = secondOwner.transform.position +( secondOwner.transform.forward * jumpAfterDefeat);
 												//nothingChanges
-												sameWinner = false;
+												challengerWon = false;
 											} else {
 												firstOwner.GetComponent<OwnTeamMovController> ().defeated = true;
 												firstOwner.transform.position = firstOwner.transform.position + (firstOwner.transform.forward * jumpAfterDefeat);
 												firstOwner.GetComponent<OwnTeamMovController> ().isBallAttached = false;
 												secondOwner.GetComponent<enemyMovController> ().isBallAttached = true;
-												sameWinner = true;
+												challengerWon = true;
 											}
 										} else if (secondOwner.name.Contains ("Cardboard")) {
 											//just do something cause they cant beat us
@@ -314,20 +310,20 @@ public class BallAttatchmentScript : MonoBehaviour {
 											firstOwner.transform.position = firstOwner.transform.position + (firstOwner.transform.forward * jumpAfterDefeat);
 											firstOwner.GetComponent<OwnTeamMovController> ().isBallAttached = false;
 											secondOwner.GetComponent<VrHeadMove> ().isBallAttached = true;
-											sameWinner = true;
+											challengerWon = true;
 										} else if ((secondOwner.name.Contains ("Keeper"))) {
 											resultBattle = firstOwner.GetComponent<OwnTeamMovController> ().Defense + Random.Range (-5, 5) - secondOwner.GetComponent<EnemyGoalieScript> ().Attack;
 											if (resultBattle > 0) {
 												secondOwner.GetComponent<EnemyGoalieScript> ().defeated = true;
 												firstOwner.transform.position = firstOwner.transform.position + (firstOwner.transform.forward * jumpAfterDefeat);
 												//nothingChanges
-												sameWinner = false;
+												challengerWon = false;
 											} else {
 												firstOwner.GetComponent<OwnTeamMovController> ().defeated = true;
 												firstOwner.transform.position = firstOwner.transform.position + (firstOwner.transform.forward * jumpAfterDefeat);
 												firstOwner.GetComponent<OwnTeamMovController> ().isBallAttached = false;
 												secondOwner.GetComponent<EnemyGoalieScript> ().isBallAttached = true;
-												sameWinner = true;
+												challengerWon = true;
 
 											}
 										}
@@ -341,20 +337,20 @@ public class BallAttatchmentScript : MonoBehaviour {
 												secondOwner.GetComponent<enemyMovController> ().defeated = true;
 												secondOwner.transform.position = secondOwner.transform.position + (secondOwner.transform.forward * jumpAfterDefeat);
 												//nothingChanges
-												sameWinner = false;
+												challengerWon = false;
 											} else {
 												firstOwner.GetComponent<VrHeadMove> ().defeated = true;
 												secondOwner.transform.position = secondOwner.transform.position + (secondOwner.transform.forward * jumpAfterDefeat);
 												firstOwner.GetComponent<VrHeadMove> ().isBallAttached = false;
 												secondOwner.GetComponent<enemyMovController> ().isBallAttached = true;
-												sameWinner = true;
+												challengerWon = true;
 											}
 
 										} else if (secondOwner.name.Contains ("Own")) {
 											secondOwner.GetComponent<OwnTeamMovController> ().defeated = true;
 											secondOwner.transform.position = secondOwner.transform.position + (secondOwner.transform.forward * jumpAfterDefeat);
 											//nothingChanges
-											sameWinner = false;	
+											challengerWon = false;	
 										} else if (secondOwner.name.Contains ("Keeper")) {
 											resultBattle = firstOwner.GetComponent<VrHeadMove> ().Defense + Random.Range (-5, 5) - secondOwner.GetComponent<EnemyGoalieScript> ().Attack;
 											if (resultBattle > 0) {
@@ -363,22 +359,21 @@ public class BallAttatchmentScript : MonoBehaviour {
 												// head's forward on either outcome.
 												secondOwner.transform.position = secondOwner.transform.position + (-1  * firstOwner.transform.forward * jumpAfterDefeat);
 												//nothingChanges
-												sameWinner = false;
+												challengerWon = false;
 											} else {
 												firstOwner.GetComponent<VrHeadMove> ().defeated = true;
 												secondOwner.transform.position = secondOwner.transform.position + (-1  * firstOwner.transform.forward * jumpAfterDefeat);
 												firstOwner.GetComponent<VrHeadMove> ().isBallAttached = false;
 												secondOwner.GetComponent<EnemyGoalieScript> ().isBallAttached = true;
-												sameWinner = true;
+												challengerWon = true;
 											}
 										}
 									}
-									// sameWinner is true when the challenger won. The challenger
-									// becomes the holder here, and its flag is set by name; a
-									// keeper's flag was already set in its branch. It is cleared
-									// before each tackle, so a holder with no branch here (a
-									// keeper) keeps the ball.
-									if (sameWinner == true) {
+									// A challenger that won becomes the holder here, and its flag
+									// is set by name; a keeper's flag was already set in its
+									// branch. challengerWon is cleared before each tackle, so a
+									// holder with no branch here (a keeper) keeps the ball.
+									if (challengerWon == true) {
 										firstOwner = secondOwner;
 										secondOwner = null;
 										someoneHasMe = true;

@@ -13,8 +13,8 @@ public class followBallScript : MonoBehaviour
 
     private faceController myFaceController;
 
-    private GameObject[] myPlayers;
     private GameObject[] enemyPlayers;
+    private GameObject[] myPlayers;
 
     // Use this for initialization
     void Start()
@@ -22,8 +22,8 @@ public class followBallScript : MonoBehaviour
         thePlayer = GameObject.Find("CardboardMain");
         HomeColor = FindObjectOfType<faceController>().OwnTeamColor;
         EnemyColor = FindObjectOfType<faceController>().EnemyTeamColor;
-        myPlayers = GameObject.FindGameObjectsWithTag("TeamEnemy");
-        enemyPlayers = GameObject.FindGameObjectsWithTag("TeamPlayer");
+        enemyPlayers = GameObject.FindGameObjectsWithTag("TeamEnemy");
+        myPlayers = GameObject.FindGameObjectsWithTag("TeamPlayer");
 
     }
 
@@ -40,19 +40,19 @@ public class followBallScript : MonoBehaviour
 
         EnemyColor = FindObjectOfType<faceController>().EnemyTeamColor;
 
-        if (myPlayers.Length < 9)
+        if (enemyPlayers.Length < 9)
         {
-            myPlayers = GameObject.FindGameObjectsWithTag("TeamEnemy");
+            enemyPlayers = GameObject.FindGameObjectsWithTag("TeamEnemy");
 
         }
 
-        if (enemyPlayers.Length < 10)
+        if (myPlayers.Length < 10)
         {
-            enemyPlayers = GameObject.FindGameObjectsWithTag("TeamPlayer");
+            myPlayers = GameObject.FindGameObjectsWithTag("TeamPlayer");
 
         }
 
-        foreach (GameObject o in myPlayers)
+        foreach (GameObject o in enemyPlayers)
         {
             if (o.GetComponent<enemyMovController>().isBallAttached)
             {
@@ -60,7 +60,7 @@ public class followBallScript : MonoBehaviour
             }
         }
 
-        foreach (GameObject o in enemyPlayers)
+        foreach (GameObject o in myPlayers)
         {
             if (o.GetComponent<OwnTeamMovController>().isBallAttached)
             {
