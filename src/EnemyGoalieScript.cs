@@ -211,14 +211,12 @@ public class EnemyGoalieScript : MonoBehaviour
                             whatPlayerPass = Random.Range(0, myPlayers.Length);
                             if (myPlayers[whatPlayerPass].transform.position != transform.position)
                             {
-                                int whatEnemy = myIntNumberPlayer;
-                                string messageEnemy = "Lets Pass Through!";
-                                faceOperations(true, false, true, "", messageEnemy, whatEnemy);// isFaceEnabled,own?,enemy?,yourWords,enemyWords,whatEnemy
+                                faceOperations(true, false, true, "", "Lets Pass Through!", myIntNumberPlayer);// isFaceEnabled,own?,enemy?,yourWords,enemyWords,whatEnemy
                                 directionPlayer = theBall.transform.position - myPlayers[whatPlayerPass].transform.position;
                                 theBall.GetComponent<BallAttatchmentScript>().someoneHasMe = false;
                                 isBallAttached = false;
-                                float shootPower = (directionPlayer.magnitude * 4 / 100);
-                                theBall.GetComponent<Rigidbody>().AddForce(directionPlayer.normalized * shootPower * -100 * Attack);
+                                float passPower = (directionPlayer.magnitude * 4 / 100);
+                                theBall.GetComponent<Rigidbody>().AddForce(directionPlayer.normalized * passPower * -100 * Attack);
                             }
                         }
                     }
@@ -227,22 +225,18 @@ public class EnemyGoalieScript : MonoBehaviour
                         if (enemyPlayers.Length > 1)
                         {
                             whatPlayerPass = Random.Range(0, enemyPlayers.Length);
-                            int whatEnemy = myIntNumberPlayer;
-                            string messageEnemy = "Lets Pass Through!";
-                            faceOperations(true, false, true, "", messageEnemy, whatEnemy);// isFaceEnabled,own?,enemy?,yourWords,enemyWords,whatEnemy
+                            faceOperations(true, false, true, "", "Lets Pass Through!", myIntNumberPlayer);// isFaceEnabled,own?,enemy?,yourWords,enemyWords,whatEnemy
                             directionPlayer = theBall.transform.position - enemyPlayers[whatPlayerPass].transform.position;
                             theBall.GetComponent<BallAttatchmentScript>().someoneHasMe = false;
                             isBallAttached = false;
-                            float shootPower = (directionPlayer.magnitude * 4 / 100);
-                            theBall.GetComponent<Rigidbody>().AddForce(directionPlayer.normalized * shootPower * -100 * Attack);
+                            float passPower = (directionPlayer.magnitude * 4 / 100);
+                            theBall.GetComponent<Rigidbody>().AddForce(directionPlayer.normalized * passPower * -100 * Attack);
                         }
                     }
                 }
                 else
                 {
-                    int whatEnemy = myIntNumberPlayer;
-                    string messageEnemy = "Try to stop THIS!";
-                    faceOperations(true, false, true, "", messageEnemy, whatEnemy);// isFaceEnabled,own?,enemy?,yourWords,enemyWords,whatEnemy
+                    faceOperations(true, false, true, "", "Try to stop THIS!", myIntNumberPlayer);// isFaceEnabled,own?,enemy?,yourWords,enemyWords,whatEnemy
                     directionPlayer = theBall.transform.position - enemyGoal.transform.position;
                     theBall.GetComponent<BallAttatchmentScript>().someoneHasMe = false;
                     isBallAttached = false;
@@ -342,10 +336,7 @@ public class EnemyGoalieScript : MonoBehaviour
                     newAttack = Defense - col.gameObject.GetComponent<VrHeadMove>().Attack + Random.Range(-5, 5);
                     if (newAttack < 0)
                     {
-                        int whatEnemy = myIntNumberPlayer;
-                        string messageEnemy = "How did he?!";
-                        string messageMe = "Lets Go!";
-                        faceOperations(true, true, true, messageMe, messageEnemy, whatEnemy);// isFaceEnabled,own?,enemy?,yourWords,enemyWords,whatEnemy
+                        faceOperations(true, true, true, "Lets Go!", "How did he?!", myIntNumberPlayer);// isFaceEnabled,own?,enemy?,yourWords,enemyWords,whatEnemy
 
                         if (isBallAttached)
                             theBall.GetComponent<BallAttatchmentScript>().someoneHasMe = false;
@@ -355,10 +346,7 @@ public class EnemyGoalieScript : MonoBehaviour
                     }
                     else
                     {
-                        int whatEnemy = myIntNumberPlayer;
-                        string messageEnemy = "You have to try better than that!";
-                        string messageMe = "!!!";
-                        faceOperations(true, true, true, messageMe, messageEnemy, whatEnemy);// isFaceEnabled,own?,enemy?,yourWords,enemyWords,whatEnemy
+                        faceOperations(true, true, true, "!!!", "You have to try better than that!", myIntNumberPlayer);// isFaceEnabled,own?,enemy?,yourWords,enemyWords,whatEnemy
                         newAttack = 1;
                         col.gameObject.GetComponent<VrHeadMove>().defeated = true;
                     }

@@ -142,8 +142,8 @@ public class OwnTeamMovController : MonoBehaviour
             imGoingForBall = true;
         }
 
-        RunChance = 80 * 0 + 100;
-        PassChance = 80 * 0 + 10;
+        RunChance = 100;
+        PassChance = 10;
 
         //calculate the direction towards the ball and towards the camera        
         if (!defeated)
@@ -236,27 +236,25 @@ public class OwnTeamMovController : MonoBehaviour
                         {
                             if (isBallAttached)
                             {
-                                int facePlacement = myIntNumberPlayer;
-                                faceOperations(true, false, true, string.Empty, "Captain! Pass!", facePlacement);
+                                faceOperations(true, false, true, string.Empty, "Captain! Pass!", myIntNumberPlayer);
                                 directionPlayer = theBall.transform.position - myCardboardMainCamera.transform.position;
                                 theBall.GetComponent<BallAttatchmentScript>().someoneHasMe = false;
                                 isBallAttached = false;
                                 directionPlayer.y = directionPlayer.y * (-1);
-                                float passOutMulti1 = (directionPlayer.magnitude * 4) / 100;                                
-                                theBall.GetComponent<Rigidbody>().AddForce(directionPlayer.normalized * passOutMulti1 * -100 * Attack);
+                                float passPower = (directionPlayer.magnitude * 4) / 100;                                
+                                theBall.GetComponent<Rigidbody>().AddForce(directionPlayer.normalized * passPower * -100 * Attack);
                             }
                         }
                         else
                         {
                             if (myPlayers[whatPlayerPass].transform.position != transform.position)
                             {
-                                int facePlacement = myIntNumberPlayer;
-                                faceOperations(true, false, true, string.Empty, "Pass!", facePlacement);
+                                faceOperations(true, false, true, string.Empty, "Pass!", myIntNumberPlayer);
                                 directionPlayer = theBall.transform.position - myPlayers[whatPlayerPass].transform.position;
                                 theBall.GetComponent<BallAttatchmentScript>().someoneHasMe = false; //Removing the association to this player.
                                 isBallAttached = false;
-                                float passOutMulti2 = (directionPlayer.magnitude * 4) / 100;
-                                theBall.GetComponent<Rigidbody>().AddForce(directionPlayer.normalized * passOutMulti2 * -100 * Attack);
+                                float passPower = (directionPlayer.magnitude * 4) / 100;
+                                theBall.GetComponent<Rigidbody>().AddForce(directionPlayer.normalized * passPower * -100 * Attack);
                             }
                         }
                     }                    
@@ -267,13 +265,12 @@ public class OwnTeamMovController : MonoBehaviour
                 if (randomDecision >(goalDistance - Attack)&& goalDistance < 20)
                 {
                     //Shoot
-                    int facePlacement = myIntNumberPlayer;
-                    faceOperations(true, false, true, string.Empty, "Im going for Goal!", facePlacement);
+                    faceOperations(true, false, true, string.Empty, "Im going for Goal!", myIntNumberPlayer);
                     directionPlayer = theBall.transform.position - enemyGoal.transform.position;
                     theBall.GetComponent<BallAttatchmentScript>().someoneHasMe = false;    //Removing the association to this player.
                     isBallAttached = false;
-                    Vector3 potatoUp = new Vector3(directionPlayer.normalized.x, directionPlayer.normalized.y + UnityEngine.Random.Range(0,Mathf.Sqrt(directionPlayer.sqrMagnitude)/300), directionPlayer.normalized.z);
-                    theBall.GetComponent<Rigidbody>().AddForce(potatoUp * -100 * Attack);
+                    Vector3 shotDirection = new Vector3(directionPlayer.normalized.x, directionPlayer.normalized.y + UnityEngine.Random.Range(0,Mathf.Sqrt(directionPlayer.sqrMagnitude)/300), directionPlayer.normalized.z);
+                    theBall.GetComponent<Rigidbody>().AddForce(shotDirection * -100 * Attack);
                 }
 
                 //Ray draw
@@ -350,8 +347,7 @@ public class OwnTeamMovController : MonoBehaviour
                 {
                     newAttack = 1;
                 }
-                Vector3 difNormalized = Vector3.zero;
-                difNormalized = (transform.position - col.gameObject.transform.position).normalized;
+                Vector3 difNormalized = (transform.position - col.gameObject.transform.position).normalized;
                 col.gameObject.transform.position = col.gameObject.transform.position - (difNormalized * newAttack);
             }
             else
@@ -366,15 +362,13 @@ public class OwnTeamMovController : MonoBehaviour
                     {
                         if (!col.gameObject.GetComponent<VrHeadMove>().isBallAttached || defeated)
                         {
-                            int facePlacement = myIntNumberPlayer;
-                            faceOperations(true, true, true, string.Empty, "Here's the ball Cap!", facePlacement);
+                            faceOperations(true, true, true, string.Empty, "Here's the ball Cap!", myIntNumberPlayer);
                             if (isBallAttached)
                                 theBall.GetComponent<BallAttatchmentScript>().someoneHasMe = false;    //Removing the association to this player.
                             isBallAttached = false;
                             defeated = true;
                             newAttack = 0.5f;
-                            Vector3 difNormalized = Vector3.zero;
-                            difNormalized = (transform.position - col.gameObject.transform.position).normalized;
+                            Vector3 difNormalized = (transform.position - col.gameObject.transform.position).normalized;
                             col.gameObject.transform.position = col.gameObject.transform.position - (difNormalized * newAttack);
                         }
                     }

@@ -124,8 +124,8 @@ public class enemyMovController : MonoBehaviour {
         {
             imGoingForBall = true;
         }
-        RunChance = (0 * closestEnemy) + 100f;
-        PassChance = (0 * closestEnemy) + 10f;
+        RunChance = 100f;
+        PassChance = 10f;
 
         if (defeated == false)
         {
@@ -205,10 +205,10 @@ public class enemyMovController : MonoBehaviour {
                         theBall.GetComponent<BallAttatchmentScript>().someoneHasMe = false;
                         isBallAttached = false;
 
-                        float normDir = (directionPlayer.magnitude * 4f) / 100f;
+                        float passPower = (directionPlayer.magnitude * 4f) / 100f;
 
 
-                        theBall.GetComponent<Rigidbody>().AddForce((directionPlayer.normalized) * normDir * -100f * Attack);
+                        theBall.GetComponent<Rigidbody>().AddForce((directionPlayer.normalized) * passPower * -100f * Attack);
                     }
                 }
 
