@@ -15,7 +15,7 @@ public class VrHeadMove : MonoBehaviour {
     GameObject theBall, theHead;
     public bool isKicking = false, isRunning = false, isAsking = false, goleft = false, goright = false, goup = false, godown = false;
     public float timeDefeated = 5.0F;
-    bool isKickReady = false, readyKick2 = false;
+    bool isKickReady = false, kickCharged = false;
     public bool isDebugging = false;
     GameObject[] myPlayers;
     public float percentageAttack = 0.0F;
@@ -117,8 +117,8 @@ public class VrHeadMove : MonoBehaviour {
             if (percentageAttack < 100) {
                 percentageAttack += 5.0F;
             }
-            readyKick2 = true;
-        } else if (readyKick2 && isBallAttached)
+            kickCharged = true;
+        } else if (kickCharged && isBallAttached)
         {
             GameObject.Find("StageController").GetComponent<faceController>().toggleFacesOnOff(true, true, false);
             GameObject.Find("StageController").GetComponent<faceController>().changeYells("Here I Go!", " ");
@@ -127,11 +127,11 @@ public class VrHeadMove : MonoBehaviour {
             theBall.GetComponent<BallAttatchmentScript>().someoneHasMe = false;
             isBallAttached = false;
             theBall.GetComponent<Rigidbody>().AddForce((theHead.transform.forward + new Vector3(0.0F, Random.Range(-(10 - Attack), 10 - Attack) / 20.0F, 0.0F)) * 80 * percentageAttack / 100 * Attack);
-            readyKick2 = false;
+            kickCharged = false;
             percentageAttack = 0.0F;
         } else
         {
-            readyKick2 = false;
+            kickCharged = false;
             percentageAttack = 0.0F;
         }
 
@@ -160,8 +160,6 @@ public class VrHeadMove : MonoBehaviour {
             goup = Input.GetKey(KeyCode.UpArrow);
             godown = Input.GetKey(KeyCode.DownArrow);
 
-            GameObject theCardboard = GameObject.Find("CardboardMain");
-
             if (GetComponent<Cardboard>().VRModeEnabled)
             {
                 if (Input.GetAxis("Horizontal") < -0.2F)
@@ -184,11 +182,8 @@ public class VrHeadMove : MonoBehaviour {
 
                 if (goright || goleft || godown || goup)
                 {
-                    float headDirX = 0.0F;
-                    float headDirZ = 0.0F;
-
-                    headDirZ = Input.GetAxis("Vertical");
-                    headDirX = Input.GetAxis("Horizontal");
+                    float headDirZ = Input.GetAxis("Vertical");
+                    float headDirX = Input.GetAxis("Horizontal");
                     GetComponent<Rigidbody>().AddForce((theHead.transform.forward * headDirZ + theHead.transform.right * headDirX) * runningMultiplier * moveSpeed * Time.deltaTime * 17000.0F);
                 }
 
