@@ -17,7 +17,7 @@ public class sideScripts : MonoBehaviour {
 	/// </summary>
 	public float minX=-29f;
 	public float maxX=29f;	
-	private float capturedY;
+	private float capturedZ;
     public float minZ = -49;
 	public float maxZ = 49;
 	/// <summary>
@@ -294,20 +294,20 @@ public class sideScripts : MonoBehaviour {
 	/// teammate. It runs 1.0001 s after the handler, just after fadeToAttackPosition (1 s), so
 	/// those positions do not overwrite the taker.
 	/// </summary>
-	public void sidekick11(){
+	public void sidekickTaker1(){
 		
 		if (myTeamLastTouched) {
-			closestEnemyGO.transform.position = new Vector3 (minX, 1, capturedY);
+			closestEnemyGO.transform.position = new Vector3 (minX, 1, capturedZ);
 		} else {
-			closestPlayerGO.transform.position = new Vector3 (minX, 1, capturedY);
+			closestPlayerGO.transform.position = new Vector3 (minX, 1, capturedZ);
 		}
 	}
-	public void sidekick22(){
+	public void sidekickTaker2(){
 		
 		if (myTeamLastTouched) {
-			closestEnemyGO.transform.position = new Vector3 (maxX, 1, capturedY);
+			closestEnemyGO.transform.position = new Vector3 (maxX, 1, capturedZ);
 		} else {
-			closestPlayerGO.transform.position = new Vector3 (maxX, 1, capturedY);
+			closestPlayerGO.transform.position = new Vector3 (maxX, 1, capturedZ);
 		}
 	}
 	/// <summary>
@@ -315,26 +315,26 @@ public class sideScripts : MonoBehaviour {
 	/// the throw spot.
 	/// </summary>
 	public void sidekick1(){		
-		capturedY = this.transform.position.z;
+		capturedZ = this.transform.position.z;
 		takeBallFromAll ();
 		fadeIOScreen.theFadeScreen.fadeToBlack();
 		Invoke ("fadeToAttackPosition",1f);
 		Invoke ("fadeToCamera",1f);
 		GetComponent<Rigidbody> ().velocity = Vector3.zero;
-		this.transform.position=new Vector3(minX +1,1,capturedY);
+		this.transform.position=new Vector3(minX +1,1,capturedZ);
 		closest2Players ();
-		Invoke ("sidekick11",1.0001f);
+		Invoke ("sidekickTaker1",1.0001f);
 	}
 	public void sidekick2(){		
-		capturedY = this.transform.position.z;
+		capturedZ = this.transform.position.z;
 		takeBallFromAll ();
 		fadeIOScreen.theFadeScreen.fadeToBlack ();
 		Invoke ("fadeToCamera",1f);
 		Invoke ("fadeToAttackPosition",1f);
 		GetComponent<Rigidbody> ().velocity = Vector3.zero;
-		this.transform.position = new Vector3 (maxX -1, 1, capturedY);
+		this.transform.position = new Vector3 (maxX -1, 1, capturedZ);
 		closest2Players ();
-		Invoke ("sidekick22",1.0001f);
+		Invoke ("sidekickTaker2",1.0001f);
 	}
 	/// <summary>
 	/// The ball is placed at a fixed spot 5 units inside the minZ goal line; goalkick2 mirrors it
@@ -367,11 +367,11 @@ public class sideScripts : MonoBehaviour {
 		GoalOnce = true;
 	}
 	/// <summary>
-	/// The ball goes to a fixed corner spot near minX and minZ; capturedY holds a fixed value that
-	/// sidekick11 uses as the taker's z.
+	/// The ball goes to a fixed corner spot near minX and minZ; capturedZ holds a fixed value that
+	/// sidekickTaker1 uses as the taker's z.
 	/// </summary>
 	public void cornerkick1(){
-        capturedY = -49.83f;
+        capturedZ = -49.83f;
 		takeBallFromAll ();
 		fadeIOScreen.theFadeScreen.fadeToBlack ();
 		Invoke ("fadeToCamera",1f);
@@ -379,13 +379,13 @@ public class sideScripts : MonoBehaviour {
 		GetComponent<Rigidbody>().velocity=Vector3.zero;
         transform.position = new Vector3(-28.13f, 1, -47.83f);
 		closest2Players();
-		Invoke ("sidekick11",1.0001f);
+		Invoke ("sidekickTaker1",1.0001f);
 	}
 	/// <summary>
-	/// This also calls sidekick11, so the taker is placed on the minX side.
+	/// This also calls sidekickTaker1, so the taker is placed on the minX side.
 	/// </summary>
 	public void cornerkick2(){
-		capturedY = 49.37f;
+		capturedZ = 49.37f;
 		takeBallFromAll ();
 		fadeIOScreen.theFadeScreen.fadeToBlack ();
 		Invoke ("fadeToCamera",1f);
@@ -393,7 +393,7 @@ public class sideScripts : MonoBehaviour {
 		GetComponent<Rigidbody>().velocity=Vector3.zero;
         transform.position = new Vector3(-28.13f, 1, 47.37f);
 		closest2Players ();
-		Invoke ("sidekick11",1.0001f);
+		Invoke ("sidekickTaker1",1.0001f);
 	}
 	/// <summary>
 	/// Enemies go to their initial spots, while the player's team and the VR player move to their
