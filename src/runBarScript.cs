@@ -60,13 +60,11 @@ public class runBarScript : MonoBehaviour {
 		myPlayers=GameObject.FindGameObjectsWithTag("TeamPlayer");
 		// Cleared every frame so that possession from an earlier frame does not linger.
 		TeamInPossession = false;
-		// This loop variable hides the field of the same name, which is why the next check goes
-		// through this.thePlayer to reach the VR player.
-		foreach (GameObject thePlayer in myPlayers)
+		foreach (GameObject teammate in myPlayers)
 		{
-			if(thePlayer.GetComponent<OwnTeamMovController>().isBallAttached || thePlayer.GetComponent<OwnTeamMovController>().TeamInPossession)
+			if(teammate.GetComponent<OwnTeamMovController>().isBallAttached || teammate.GetComponent<OwnTeamMovController>().TeamInPossession)
 			{
-				if (!this.thePlayer.GetComponent<VrHeadMove> ().isBallAttached) 
+				if (!thePlayer.GetComponent<VrHeadMove> ().isBallAttached) 
 				{
 					TeamInPossession=true;
 				}

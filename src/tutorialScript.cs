@@ -15,9 +15,9 @@ public class tutorialScript : MonoBehaviour {
 		// Needs at least one Tutorial object; its position becomes the display spot for every
 		// page.
 		initPos = tutorials [0].transform.position;
-		foreach(GameObject thePP in tutorials)
+		foreach(GameObject thePage in tutorials)
 		{
-			thePP.transform.position=Vector3.zero;
+			thePage.transform.position=Vector3.zero;
 		}		
 		tutorials [0].transform.position = initPos;
 	}
@@ -26,9 +26,9 @@ public class tutorialScript : MonoBehaviour {
 
 	}
 	public void nextTutorial(){		
-		foreach(GameObject thePP in tutorials)
+		foreach(GameObject thePage in tutorials)
 		{
-			thePP.transform.position=Vector3.zero;
+			thePage.transform.position=Vector3.zero;
 		}
 		numTut = numTut + 1;
 		// Example: with 3 pages, Next from index 2 wraps to 0.
@@ -38,9 +38,9 @@ public class tutorialScript : MonoBehaviour {
 		tutorials [numTut].transform.position = initPos;
 	}
 	public void previousTutorial(){		
-		foreach(GameObject thePP in tutorials)
+		foreach(GameObject thePage in tutorials)
 		{
-			thePP.transform.position=Vector3.zero;
+			thePage.transform.position=Vector3.zero;
 		}
 		numTut = numTut - 1;
 		if (numTut < 0) {
