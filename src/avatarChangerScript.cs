@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 public class avatarChangerScript : MonoBehaviour {
 
@@ -13,8 +12,6 @@ public class avatarChangerScript : MonoBehaviour {
     private int HairColorCounter, EyeColorCounter, BrowsColorCounter;
 
     Color whatColor;
-
-    static Dictionary<string, int> fr;
 
     // Use this for initialization
     void Start () {
@@ -157,7 +154,7 @@ public class avatarChangerScript : MonoBehaviour {
                 foreach (GameObject externalEye in EyeExternalStyles)
                     externalEye.GetComponent<SpriteRenderer>().enabled = false;
                 foreach (GameObject externalEye in EyeExternalStyles)
-                    if (externalEye.name.Contains(style.name.ToString()))
+                    if (externalEye.name.Contains(style.name))
                     {
                         externalEye.GetComponent<SpriteRenderer>().enabled = true;
                         break;
@@ -334,7 +331,7 @@ public class avatarChangerScript : MonoBehaviour {
                         foreach (GameObject externalEye in EyeExternalStyles)
                             externalEye.GetComponent<SpriteRenderer>().enabled = false;
                         foreach (GameObject externalEye in EyeExternalStyles)
-                            if (externalEye.name.Contains(style.name.ToString()))
+                            if (externalEye.name.Contains(style.name))
                             {
                                 externalEye.GetComponent<SpriteRenderer>().enabled = true;
                                 break;
@@ -422,7 +419,7 @@ public class avatarChangerScript : MonoBehaviour {
                         foreach (GameObject externalEye in EyeExternalStyles)
                             externalEye.GetComponent<SpriteRenderer>().enabled = false;
                         foreach (GameObject externalEye in EyeExternalStyles)
-                            if (externalEye.name.Contains(style.name.ToString()))
+                            if (externalEye.name.Contains(style.name))
                             {
                                 externalEye.GetComponent<SpriteRenderer>().enabled = true;
                                 break;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using System.Collections.Generic;
 
 public class formationStageControllerScript : MonoBehaviour
 {
@@ -22,8 +21,6 @@ public class formationStageControllerScript : MonoBehaviour
     public GameObject gSpeed;
     
 
-    static Dictionary<string, int> fs;
-    static Dictionary<string, int> ft;
 
     void OnDisable()
     {
@@ -417,7 +414,6 @@ public class formationStageControllerScript : MonoBehaviour
         gameControllerScript.theMaster.Attack = Attack;
         gameControllerScript.theMaster.Defense = Defense;
         gameControllerScript.theMaster.Speed = Speed;
-        gameControllerScript.theMaster.Save();
         gameControllerScript.theMaster.Save();
     }
 
