@@ -75,7 +75,6 @@ public class LoadingLogoScript : MonoBehaviour
 
 
         int i = 0;
-        i = 0;
         foreach (GameObject exStyl in PlayerExteriorStyles)
         {
             if(i == PlayerExtCounter)

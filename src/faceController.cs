@@ -609,7 +609,7 @@ public class faceController : MonoBehaviour
                 }
                 foreach (GameObject parte in EyeExternalStyles)
                 {
-                    if (parte.name.Contains(part.name.ToString()))
+                    if (parte.name.Contains(part.name))
                     {
 
                         parte.GetComponent<SpriteRenderer>().enabled = true;
