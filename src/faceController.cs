@@ -542,26 +542,26 @@ public class faceController : MonoBehaviour
     {
         HairColor = colorChooser(colorHair);
 
-        foreach (GameObject parth in HairStyles)
+        foreach (GameObject hairPart in HairStyles)
         {
-            parth.GetComponent<SpriteRenderer>().color = HairColor;
+            hairPart.GetComponent<SpriteRenderer>().color = HairColor;
         }
 
         EyeColor = colorChooser(colorEye);
 
-        foreach (GameObject parte in EyeStyles)
+        foreach (GameObject eyePart in EyeStyles)
         {
-            if (parte.tag.Equals("EyeStyles") || parte.name.Contains("Total"))
+            if (eyePart.tag.Equals("EyeStyles") || eyePart.name.Contains("Total"))
             {
-                parte.GetComponent<SpriteRenderer>().color = EyeColor;
+                eyePart.GetComponent<SpriteRenderer>().color = EyeColor;
             }
         }
 
         BrowsColor = colorChooser(colorBrow);
 
-        foreach (GameObject partb in BrowStyles)
+        foreach (GameObject browPart in BrowStyles)
         {
-            partb.GetComponent<SpriteRenderer>().color = BrowsColor;
+            browPart.GetComponent<SpriteRenderer>().color = BrowsColor;
         }
 
         HairCounter = Hair;
@@ -603,16 +603,16 @@ public class faceController : MonoBehaviour
             if (EyeCounter == x)
             {
                 part.GetComponent<SpriteRenderer>().enabled = true;
-                foreach (GameObject parte in EyeExternalStyles)
+                foreach (GameObject externalEye in EyeExternalStyles)
                 {
-                    parte.GetComponent<SpriteRenderer>().enabled = false;
+                    externalEye.GetComponent<SpriteRenderer>().enabled = false;
                 }
-                foreach (GameObject parte in EyeExternalStyles)
+                foreach (GameObject externalEye in EyeExternalStyles)
                 {
-                    if (parte.name.Contains(part.name))
+                    if (externalEye.name.Contains(part.name))
                     {
 
-                        parte.GetComponent<SpriteRenderer>().enabled = true;
+                        externalEye.GetComponent<SpriteRenderer>().enabled = true;
                         break;
                     }
                 }
